@@ -86,6 +86,8 @@ public class Save_Load : MonoBehaviour {
 		currentGG.createGround(currentSaveDirtTwo.upgradeForemanCount);
 		currentU.setUpgrades(currentSaveDirtTwo.upgradeTapCount,currentSaveDirtTwo.upgradeDiggerCount,currentSaveDirtTwo.upgradeFenceCount,currentSaveDirtTwo.upgradeForemanCount,currentSaveDirtTwo.upgradeRefineryCount);
 		currentGM.setUpgrades(currentSaveDirtTwo.generatorUpgradeCount);
+		currentEM.currentQS = currentQS;
+		currentEM.currentSM = currentGC.currentSM;
 		currentEM.setupExtras(currentSaveDirtTwo.hasDemonSkin,currentSaveDirtTwo.hasDiggerSkin,currentSaveDirtTwo.hasFactorySkin, currentSaveDirtTwo.hasNameCompany, currentSaveDirtTwo.demonSkinActive,currentSaveDirtTwo.diggerskinActive,currentSaveDirtTwo.factorySkinActive, currentSaveDirtTwo.nameCompany);
 		currentRLM.setActiveResearchVars();
 

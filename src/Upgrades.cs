@@ -945,7 +945,7 @@ public class Upgrades : MonoBehaviour
     /// If red is true it plays the fail sound, otherwise the success sound, and only when sound is
     /// true.
     /// </summary>
-    public void announce(string t, bool red, bool sound)
+    public void announce(string t, bool red = false, bool sound = false)
     {
         if (!red)
         {
