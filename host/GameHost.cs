@@ -280,6 +280,8 @@ public class GameHost
 		Mine_Controller mc = Get<Mine_Controller>();
 		hidden.AddRange(new[] { mc.dirtMineButton, mc.coalMineButton, mc.copperMineButton, mc.silverMineButton, mc.goldMineButton, mc.diamondMineButton });
 		hidden.AddRange(new[] { mc.dirtBarBorder, mc.coalBarBorder, mc.copperBarBorder, mc.silverBarBorder, mc.goldBarBorder, mc.diamondBarBorder }.Select(i => i.gameObject));
+		UI_Controller ui = Get<UI_Controller>();
+		hidden.AddRange(new[] { ui.optionsObject, ui.skinsBase, ui.statsBase, ui.settingsBase, ui.autoSaveBase, ui.autoSaveConfirm, ui.creditsBase, ui.prestigeBase, ui.prestigeConfirm, ui.companyNameConfirm, ui.valueLegendBase, ui.adLoadingBase });
 		foreach (GameObject h in hidden)
 		{
 			h.SetActive(false);
