@@ -346,6 +346,8 @@ public class Save_Load : MonoBehaviour {
 		currentSaveDirtTwo.tapMultiplier = 0;
 		currentSaveDirtTwo.allDiamondMines = 0;
 		currentSaveDirtTwo.priceReduction = 0;
+		currentQS.currentData.lastQuitTime = currentSaveDirtTwo.lastQuitTime;
+		currentQS.currentData.nameCompany = currentSaveDirtTwo.nameCompany;
 
 		// Fresh players get base prestige values instead of loaded ones.
 		currentPS.setupBasePrestige();
