@@ -96,6 +96,7 @@ public class Save_Load : MonoBehaviour {
 		isLoading = false;
 
 		currentGC.setContinue();
+		StartCoroutine(savePeriod());
 	}
 
 	void loadDataFromDirtTwo(){
