@@ -169,9 +169,8 @@ public class Mine_Controller : MonoBehaviour {
     public Sprite redSprite;
 
     /// <summary>
-    /// Setting the flag forces every mine that checks allDiamondMines to use the higher ×101 factor
-    /// (×70 in the dirt preview). All six mines are then recomputed so prices and labels pick it up
-    /// at once.
+    /// Setting the flag forces every mine that checks allDiamondMines to use the higher ×101 factor.
+    /// All six mines are then recomputed so prices and labels pick it up at once.
     /// </summary>
     public void recalculateReturnAmounts() {
 
@@ -502,7 +501,7 @@ public class Mine_Controller : MonoBehaviour {
             else
             {
 
-                oldMPCost += (100 * Math.Pow(1.5, (mineCount - 1) * 3));
+                oldMPCost += (100 * Math.Pow(1.5, (o - 1) * 3));
 
             }
         }
@@ -1419,7 +1418,7 @@ public class Mine_Controller : MonoBehaviour {
             if (allDiamondMines)
             {
 
-                temp *= 70;
+                temp *= 101;
 
             }
 
@@ -1924,6 +1923,8 @@ public class Mine_Controller : MonoBehaviour {
 
             discount = tempSeconds * currentGC.landDirtModifier;
 
+            tempSeconds += discount;
+
             tempSeconds += qd;
 
             tempSeconds += od;
@@ -2084,8 +2085,7 @@ public class Mine_Controller : MonoBehaviour {
 
     /// <summary>
     /// This follows the same pattern with a 20 s period, a 31 / n+30 slot offset and a ×4 factor
-    /// unless allDiamondMines is set. The level-0 branch does not write the tab cost or level
-    /// labels.
+    /// unless allDiamondMines is set.
     /// </summary>
     private void getCopperMineCost() {
 
@@ -2162,6 +2162,10 @@ public class Mine_Controller : MonoBehaviour {
             copperMineAnnounce.text = "+" + getDirtValueToString(copperMineDirtPerX);
 
             copperMineButton.SetActive(true);
+
+            tabCopperMineCost.text = "Cost: " + getDirtValueToString(copperMineCost);
+
+            tabCopperMineLevel.text = "Lvl. " + copperUpgradeCount;
 
         } else {
 
@@ -2259,6 +2263,8 @@ public class Mine_Controller : MonoBehaviour {
             od = (tempSeconds * oPercentage);
 
             discount = tempSeconds * currentGC.landDirtModifier;
+
+            tempSeconds += discount;
 
             tempSeconds += qd;
 
@@ -2600,6 +2606,8 @@ public class Mine_Controller : MonoBehaviour {
 
             discount = tempSeconds * currentGC.landDirtModifier;
 
+            tempSeconds += discount;
+
             tempSeconds += qd;
 
             tempSeconds += od;
@@ -2940,6 +2948,8 @@ public class Mine_Controller : MonoBehaviour {
 
             discount = tempSeconds * currentGC.landDirtModifier;
 
+            tempSeconds += discount;
+
             tempSeconds += qd;
 
             tempSeconds += od;
@@ -3251,6 +3261,8 @@ public class Mine_Controller : MonoBehaviour {
             od = (tempSeconds * oPercentage);
 
             discount = tempSeconds * currentGC.landDirtModifier;
+
+            tempSeconds += discount;
 
             tempSeconds += qd;
 
