@@ -56,14 +56,7 @@ public class GnomeMovement : MonoBehaviour {
             int types = Random.Range(0, 100);
             if (Random.Range(0, 100) <= GCPercent.getForeman())
             {
-                // Every value is either below 39 or at least 39, so only types 0 and 1 are ever
-                // produced here; the branches after this one are never reached.
-                if (types < 39)
-                {
-                    types = 0;
-                    dirtCalcCurrentUI += currentGC.getGnomeDirt(types);
-                }
-                else if (types >= 39)
+                if (types >= 39)
                 {
                     types = 1;
                     dirtCalcCurrentUI += currentGC.getGnomeDirt(types);
