@@ -326,9 +326,9 @@ public class Day_Night : MonoBehaviour
 
         
         dirtSky.gameObject.SetActive(true);
-        // The night sky is left on under a day sky here. The dimension cycle depends on
+        // The night sky shows only at night. The dimension cycle depends on
         // dirtNightSky.activeSelf to decide whether the sky still needs flipping.
-        dirtNightSky.SetActive(true);
+        dirtNightSky.SetActive(!day);
         if (day)
         {
             dirtDayMove.SetActive(true);
