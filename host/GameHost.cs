@@ -153,6 +153,13 @@ public class GameHost
 		boosts.refineryCollider = Building(boosts, "refineryCollider", "Refinery", -2f);
 		boosts.foremanCollider = Building(boosts, "foremanCollider", "Foreman", 0f);
 		boosts.diggerCollider = Building(boosts, "diggerCollider", "Digger", 2f);
+
+		// The upgrade tabs are buttons: activateTab and hideAllUI swap their Image's sprite.
+		UI_Controller ui = Get<UI_Controller>();
+		ui.upgradeTab1 = Child(ui.gameObject, "UI_Controller.upgradeTab1", typeof(Image)).transform;
+		ui.upgradeTab2 = Child(ui.gameObject, "UI_Controller.upgradeTab2", typeof(Image)).transform;
+		ui.upgradeTab3 = Child(ui.gameObject, "UI_Controller.upgradeTab3", typeof(Image)).transform;
+		ui.upgradeTab4 = Child(ui.gameObject, "UI_Controller.upgradeTab4", typeof(Image)).transform;
 	}
 
 	Transform Row(Day_Night dayNight, string field, params Type[] parts)
