@@ -148,7 +148,7 @@ public class Upgrades : MonoBehaviour
     {
         for (int i = 0; i < 10; i++)
         {
-            if (GC.dirt >= tempForemanCost)
+            if (GC.dirt >= tempForemanCost && upgradeForemanCount < 99)
             {
                 UpgradeForemanNoAnnounce();
 
@@ -165,12 +165,13 @@ public class Upgrades : MonoBehaviour
                     soundManager.playUpgradeSuccess();
                     announce("Upgraded " + i + "!", false, false);
                 }
-                else
+                else if (upgradeForemanCount < 99)
                 {
                     soundManager.playUpgradeFail();
                     announce("Not enough dirt!", false, false);
                 }
 
+                setForemanVars();
                 break;
             }
         }
