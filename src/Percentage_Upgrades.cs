@@ -120,19 +120,19 @@ public class Percentage_Upgrades : MonoBehaviour
     }
 
     /// <summary>
-    /// Each level adds 0.2 to the multiplier passed on, so level 5 sends 1.0. The overall count is
+    /// Each level adds 0.02 (2%) to the multiplier, so level 5 sends 0.1. The overall count is
     /// sent to both the game controller and the mine controller, so both must receive it whenever
     /// it changes.
     /// </summary>
     private void updateAllPercentageAmounts()
     {
         //this one will update the game controller when called
-        currentGC.setTapPercentage(0.2f * tapPercentCount);
-        currentGC.setDiggerPercentage(0.2f * diggerPercentCount);
-        currentGC.setRefineryPercentage(0.2f * refineryPercentCount);
-        currentGC.setOverallPercentage(0.2f * overallPercentCount);
-        currentMC.setDirtPercentage(0.2f * quarryPercentCount);
-        currentMC.setOverallPercentage(0.2f * overallPercentCount);
+        currentGC.setTapPercentage(0.02f * tapPercentCount);
+        currentGC.setDiggerPercentage(0.02f * diggerPercentCount);
+        currentGC.setRefineryPercentage(0.02f * refineryPercentCount);
+        currentGC.setOverallPercentage(0.02f * overallPercentCount);
+        currentMC.setDirtPercentage(0.02f * quarryPercentCount);
+        currentMC.setOverallPercentage(0.02f * overallPercentCount);
 
         //percentage gains are just twice the amount, since they're being shown on a scale of 0-100
         currentS.setTapPercentageGains((int)(tapPercentCount * 2));
