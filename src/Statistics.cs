@@ -235,11 +235,11 @@ public class Statistics : MonoBehaviour
     /// <param name="toSet">To toSet.</param>
     public void setBlocksPerTap(float toSet)
     {
-        // A positive value shows with no decimals. A negative value shows with two decimals. Zero
-        // is shown as ": N/A".
+        // A whole positive value shows with no decimals, a fraction (0.33, 0.5) and a negative
+        // value with two decimals. Zero is shown as ": N/A".
         if (toSet > 0)
         {
-            blocks_Per_Tap.text = blocks_Per_Tap_Text + ": " + toSet.ToString("n0");
+            blocks_Per_Tap.text = blocks_Per_Tap_Text + ": " + toSet.ToString(toSet % 1 == 0 ? "n0" : "n2");
         }
         else if (toSet < 0)
         {
