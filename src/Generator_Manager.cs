@@ -35,9 +35,7 @@ public class Generator_Manager : MonoBehaviour
 
     public void buyGenerator()
     {
-        // Buying needs strictly more than the 10,000,000 price, while Update turns the button
-        // green at exactly 10,000,000, so an exact balance shows green but is refused.
-        if (currentGC.dirt > 10000000)
+        if (currentGC.dirt >= 10000000)
         {
             generatorInt = 1;
             // The save is updated before the dirt is removed, so the stored count is set even
@@ -222,9 +220,7 @@ public class Generator_Manager : MonoBehaviour
     {
         if (!u1Purchased)
         {
-            // As with the base generator, the comparison is strict, so 40,000,000 exactly turns
-            // the button green but the purchase is refused.
-            if (currentGC.dirt > 40000000)
+            if (currentGC.dirt >= 40000000)
             {
                 generatorInt = 2;
                 currentSL.currentSaveDirtTwo.generatorUpgradeCount = generatorInt;
@@ -250,7 +246,7 @@ public class Generator_Manager : MonoBehaviour
     {
         if (!u2Purchased)
         {
-            if (currentGC.dirt > 200000000 && u1Purchased)
+            if (currentGC.dirt >= 200000000 && u1Purchased)
             {
                 generatorInt = 3;
                 currentSL.currentSaveDirtTwo.generatorUpgradeCount = generatorInt;
@@ -280,7 +276,7 @@ public class Generator_Manager : MonoBehaviour
     {
         if (!u3Purchased)
         {
-            if (currentGC.dirt > 1000000000 && u1Purchased && u2Purchased)
+            if (currentGC.dirt >= 1000000000 && u1Purchased && u2Purchased)
             {
                 generatorInt = 4;
                 currentSL.currentSaveDirtTwo.generatorUpgradeCount = generatorInt;
