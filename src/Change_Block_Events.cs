@@ -7,8 +7,8 @@ using UnityEngine;
 public class Change_Block_Events : MonoBehaviour
 {
 	/// <summary>
-	/// Codes read by resetAllBlocks: 0 dirt, 1 copper, 2 silver, 3 gold, 4 diamond, 5 gnome, 6
-	/// coal. Any other value leaves the look unchanged.
+	/// Codes read by resetAllBlocks: 0 dirt, 1 coal, 2 copper, 3 silver, 4 gold, 5 gnome, 6
+	/// diamond. Any other value leaves the look unchanged.
 	/// </summary>
 	public int currentType;
 	private Animator currentAnimController;
@@ -111,22 +111,23 @@ public class Change_Block_Events : MonoBehaviour
 				setDirt ();
 				break;
 			case 1:
-				setCopper ();
+				setCoal ();
 				break;
 			case 2:
-				setSilver ();
+				setCopper ();
 				break;
 			case 3:
-				setGold ();
+				setSilver ();
 				break;
 			case 4:
-				setDiamond ();
+				setGold ();
 				break;
 			case 5:
-				setGnome ();
+				setGnomeBlock ();
+				isGnome = true;
 				break;
 			case 6:
-				setCoal ();
+				setDiamond ();
 				break;
 			}
 		}
