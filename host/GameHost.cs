@@ -153,6 +153,9 @@ public class GameHost
 		boosts.refineryCollider = Building(boosts, "refineryCollider", "Refinery", -2f);
 		boosts.foremanCollider = Building(boosts, "foremanCollider", "Foreman", 0f);
 		boosts.diggerCollider = Building(boosts, "diggerCollider", "Digger", 2f);
+		// The generator popup turns its OK button's collider on after the demo.
+		Generator_Tutorial popup = Get<Generator_Tutorial>();
+		popup.okBorder = Child(popup.gameObject, "Generator_Tutorial.okBorder", typeof(SpriteRenderer), typeof(Collider2D)).GetComponent<Renderer>();
 	}
 
 	Transform Row(Day_Night dayNight, string field, params Type[] parts)
@@ -170,6 +173,8 @@ public class GameHost
 		GameObject building = Child(boosts.gameObject, "Boost_Controller." + field, typeof(Collider2D));
 		building.tag = tag;
 		building.layer = 8;
+		// A building takes taps only while its boost is ready: Boost_Controller turns it on.
+		building.GetComponent<Collider2D>().enabled = false;
 		building.transform.position = new Vector3(x, 2f, 0);
 		return building.GetComponent<Collider2D>();
 	}
