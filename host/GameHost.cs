@@ -160,6 +160,10 @@ public class GameHost
 		ui.upgradeTab2 = Child(ui.gameObject, "UI_Controller.upgradeTab2", typeof(Image)).transform;
 		ui.upgradeTab3 = Child(ui.gameObject, "UI_Controller.upgradeTab3", typeof(Image)).transform;
 		ui.upgradeTab4 = Child(ui.gameObject, "UI_Controller.upgradeTab4", typeof(Image)).transform;
+
+		// The generator popup turns its OK button's collider on after the demo.
+		Generator_Tutorial popup = Get<Generator_Tutorial>();
+		popup.okBorder = Child(popup.gameObject, "Generator_Tutorial.okBorder", typeof(SpriteRenderer), typeof(Collider2D)).GetComponent<Renderer>();
 	}
 
 	Transform Row(Day_Night dayNight, string field, params Type[] parts)
@@ -177,6 +181,8 @@ public class GameHost
 		GameObject building = Child(boosts.gameObject, "Boost_Controller." + field, typeof(Collider2D));
 		building.tag = tag;
 		building.layer = 8;
+		// A building takes taps only while its boost is ready: Boost_Controller turns it on.
+		building.GetComponent<Collider2D>().enabled = false;
 		building.transform.position = new Vector3(x, 2f, 0);
 		return building.GetComponent<Collider2D>();
 	}
