@@ -13,11 +13,6 @@ public class GeneratorTests
 	/// <summary>What a block of each code pays at base 1: dirt, coal, copper, silver, gold, gnome, diamond.</summary>
 	static readonly double[] Pays = { 1, 2, 4, 6, 11, 1, 101 };
 
-	static string Said(GameHost host)
-	{
-		return host.Get<Announcement_Panel>().announceQueue.Last();
-	}
-
 	static string Boost(GameHost host)
 	{
 		return host.Get<Boost_Controller>().timeTillNext.text;
@@ -83,7 +78,7 @@ public class GeneratorTests
 		host.Click("Upgrades.upgradeRefinery", "true");
 		double basePay = DiggerPayPerWorth(host);
 		host.Click("Generator_Manager.buyGenerator");
-		Assert.Equal("Generator Built!", Said(host));
+		Assert.Equal("Generator Built!", Play.Announced(host));
 		host.Click("Generator_Manager.getUpgrade1");
 		host.Click("Generator_Manager.getUpgrade2");
 		host.Click("Generator_Manager.getUpgrade3");
@@ -142,25 +137,25 @@ public class GeneratorTests
 		GameHost host = Play.Started(40000000);
 		Generator_Manager gm = host.Get<Generator_Manager>();
 		host.Click("Generator_Manager.getUpgrade2");
-		Assert.Equal("Requires Upgrade 1!", Said(host));
+		Assert.Equal("Requires Upgrade 1!", Play.Announced(host));
 		host.Click("Generator_Manager.getUpgrade3");
-		Assert.Equal("Requires Upgrade 1 & 2!", Said(host));
+		Assert.Equal("Requires Upgrade 1 & 2!", Play.Announced(host));
 		host.Click("Generator_Manager.buyGenerator");
-		Assert.Equal("Generator Built!", Said(host));
+		Assert.Equal("Generator Built!", Play.Announced(host));
 		host.Click("Generator_Manager.getUpgrade1");
-		Assert.Equal("Need More Dirt!", Said(host));
+		Assert.Equal("Need More Dirt!", Play.Announced(host));
 
 		host.Get<Game_Controller>().addDirtNoProgress(10000000);
 		host.Click("Generator_Manager.getUpgrade1");
-		Assert.Equal("Generator Upgraded!", Said(host));
+		Assert.Equal("Generator Upgraded!", Play.Announced(host));
 		Assert.Equal("Purchased", gm.u1Price.text);
 		Assert.Equal("Cost: 200,000,000", gm.u2Price.text);
 		host.Click("Generator_Manager.getUpgrade1");
-		Assert.Equal("Already Purchased!", Said(host));
+		Assert.Equal("Already Purchased!", Play.Announced(host));
 		host.Click("Generator_Manager.getUpgrade2");
-		Assert.Equal("Need More Dirt!", Said(host));
+		Assert.Equal("Need More Dirt!", Play.Announced(host));
 		host.Click("Generator_Manager.getUpgrade3");
-		Assert.Equal("Requires Upgrade 1 & 2!", Said(host));
+		Assert.Equal("Requires Upgrade 1 & 2!", Play.Announced(host));
 		Assert.Equal(2, host.Get<Boost_Controller>().generatorInt);
 		Assert.Equal(0, host.Get<Game_Controller>().dirt);
 		Assert.Equal(0, host.Exceptions);

@@ -1,6 +1,8 @@
 // Starts the game through the host's scene, as the console program does, on a new data folder.
 using System;
 using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -34,5 +36,29 @@ static class Play
 		host.Wait(0.5f);
 		host.Get<Game_Controller>().addDirtNoProgress(dirt);
 		return host;
+	}
+
+	/// <summary>The message queued last on the announcement panel.</summary>
+	public static string Announced(GameHost host)
+	{
+		return host.Get<Announcement_Panel>().announceQueue.Last();
+	}
+
+	/// <summary>Writes a save file in the game's own Marshal layout, as Save_Load's StructToByteArray does.</summary>
+	public static void WriteFile<T>(string dir, string name, T data) where T : struct
+	{
+		byte[] buf = new byte[Marshal.SizeOf(data)];
+		GCHandle handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
+		Marshal.StructureToPtr(data, handle.AddrOfPinnedObject(), false);
+		handle.Free();
+		File.WriteAllBytes(Path.Combine(dir, name), buf);
+	}
+
+	public static Save_Load.saveDataDirtIncTwo ReadFile(string dir, string name = "DirtTwoData.dat")
+	{
+		GCHandle handle = GCHandle.Alloc(File.ReadAllBytes(Path.Combine(dir, name)), GCHandleType.Pinned);
+		Save_Load.saveDataDirtIncTwo data = Marshal.PtrToStructure<Save_Load.saveDataDirtIncTwo>(handle.AddrOfPinnedObject());
+		handle.Free();
+		return data;
 	}
 }

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using UnityEngine;
 using Xunit;
 
@@ -11,11 +10,6 @@ public class QuarryTests
 {
 	static readonly string[] Mines = { "Dirt", "Coal", "Copper", "Silver", "Gold", "Diamond" };
 	static readonly string[] Researches = { "OfflineDigger", "SpecialBlockBoost", "AutoGenerator", "GnomeBoost", "TapMultiplierFirst", "TapMultiplier", "OfflineMines", "AllDiamondMines", "PriceReduction" };
-
-	static string Said(GameHost host)
-	{
-		return host.Get<Announcement_Panel>().announceQueue.Last();
-	}
 
 	static string Tab(GameHost host, int mine, string part)
 	{
@@ -25,14 +19,9 @@ public class QuarryTests
 	/// <summary>Rewrites the save's quit time through Save_Load's own struct, as if the player left that long ago.</summary>
 	static void QuitTimeBack(string dir, long seconds)
 	{
-		string path = Path.Combine(dir, "DirtTwoData.dat");
-		byte[] buf = File.ReadAllBytes(path);
-		GCHandle handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
-		Save_Load.saveDataDirtIncTwo save = Marshal.PtrToStructure<Save_Load.saveDataDirtIncTwo>(handle.AddrOfPinnedObject());
+		Save_Load.saveDataDirtIncTwo save = Play.ReadFile(dir);
 		save.lastQuitTime -= seconds;
-		Marshal.StructureToPtr(save, handle.AddrOfPinnedObject(), false);
-		handle.Free();
-		File.WriteAllBytes(path, buf);
+		Play.WriteFile(dir, "DirtTwoData.dat", save);
 	}
 
 	[Fact]
@@ -51,7 +40,7 @@ public class QuarryTests
 			host.Click("Mine_Controller.Upgrade" + Mines[m] + "Mine");
 			built[m] = Engine.time;
 			Assert.Equal(dirt - costs[m], gc.dirt);
-			Assert.EndsWith("mine upgraded!", Said(host), StringComparison.OrdinalIgnoreCase);
+			Assert.EndsWith("mine upgraded!", Play.Announced(host), StringComparison.OrdinalIgnoreCase);
 			Assert.Equal("lvl. 1", host.Text("Mine_Controller." + Mines[m].ToLower() + "MineLevel"));
 			Assert.Equal("Generating <color=blue>" + yields[m] + "</color> Dirt per <color=blue>" + (5 << m) + "s</color>", host.Text("Mine_Controller." + Mines[m].ToLower() + "MineDPS"));
 			Assert.Equal("Lvl. 1", Tab(host, m, "Level"));
@@ -89,7 +78,7 @@ public class QuarryTests
 		for (int m = 0; m < 6; m++)
 		{
 			host.Click("Mine_Controller.Upgrade" + Mines[m] + "MineTen");
-			Assert.Equal("Upgraded 10!", Said(host));
+			Assert.Equal("Upgraded 10!", Play.Announced(host));
 			Assert.Equal("Lvl. 11", Tab(host, m, "Level"));
 		}
 		Assert.Equal(0, host.Exceptions);
@@ -100,19 +89,19 @@ public class QuarryTests
 	{
 		GameHost host = Play.Started();
 		host.Click("Research_Lab_Manager.buyTapMultiplier");
-		Assert.Equal("Tap Tap Tap required!", Said(host));
+		Assert.Equal("Tap Tap Tap required!", Play.Announced(host));
 		for (int m = 0; m < 6; m++)
 		{
 			host.Click("Mine_Controller.Upgrade" + Mines[m] + "Mine");
-			Assert.Equal("Not enough dirt!", Said(host));
+			Assert.Equal("Not enough dirt!", Play.Announced(host));
 			host.Click("Mine_Controller.Upgrade" + Mines[m] + "MineTen");
 			Assert.Equal("Lvl. 0", Tab(host, m, "Level"));
 		}
-		Assert.Equal("Not enough dirt!", Said(host));
+		Assert.Equal("Not enough dirt!", Play.Announced(host));
 		foreach (string r in Researches.Where(r => r != "TapMultiplier"))
 		{
 			host.Click("Research_Lab_Manager.buy" + r);
-			Assert.Equal("Not enough dirt!", Said(host));
+			Assert.Equal("Not enough dirt!", Play.Announced(host));
 		}
 		Research_Lab_Manager lab = host.Get<Research_Lab_Manager>();
 		Assert.Equal(0, lab.offlineDigger + lab.offlineMines + lab.specialBlockBoost + lab.autoGenerator + lab.gnomeBoost + lab.tapMultiplier + lab.allDiamondMines + lab.priceReduction);
@@ -130,7 +119,7 @@ public class QuarryTests
 		foreach (string r in Researches)
 		{
 			host.Click("Research_Lab_Manager.buy" + r);
-			Assert.EndsWith("research complete!", Said(host));
+			Assert.EndsWith("research complete!", Play.Announced(host));
 		}
 		host.Wait(0.1f);
 		Assert.Equal(new[] { 1, 1, 1, 1, 1, 2, 1, 1 }, new[] { lab.offlineDigger, lab.offlineMines, lab.specialBlockBoost, lab.autoGenerator, lab.gnomeBoost, lab.tapMultiplier, lab.allDiamondMines, lab.priceReduction });

@@ -1,29 +1,10 @@
 // Jobs 3, 24, 25 and 26: load at start, save, backups and prestige.
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 using Xunit;
 
 public class SaveTests
 {
-	/// <summary>A save file in the game's own Marshal layout, as Save_Load's StructToByteArray writes it.</summary>
-	static void WriteFile<T>(string dir, string name, T data) where T : struct
-	{
-		byte[] buf = new byte[Marshal.SizeOf(data)];
-		GCHandle handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
-		Marshal.StructureToPtr(data, handle.AddrOfPinnedObject(), false);
-		handle.Free();
-		File.WriteAllBytes(Path.Combine(dir, name), buf);
-	}
-
-	static Save_Load.saveDataDirtIncTwo ReadFile(string dir, string name = "DirtTwoData.dat")
-	{
-		GCHandle handle = GCHandle.Alloc(File.ReadAllBytes(Path.Combine(dir, name)), GCHandleType.Pinned);
-		Save_Load.saveDataDirtIncTwo data = Marshal.PtrToStructure<Save_Load.saveDataDirtIncTwo>(handle.AddrOfPinnedObject());
-		handle.Free();
-		return data;
-	}
-
 	static long Now { get { return DateTime.Now.Ticks / TimeSpan.TicksPerSecond; } }
 
 	[Fact]
@@ -32,11 +13,11 @@ public class SaveTests
 		string dir = Play.NewDataDir();
 		GameHost host = new GameHost(dir);
 		host.Wait(0.1f);
-		Save_Load.saveDataDirtIncTwo first = ReadFile(dir);
+		Save_Load.saveDataDirtIncTwo first = Play.ReadFile(dir);
 		Assert.Equal("Dirt Inc", first.nameCompany);
 		Assert.InRange(first.lastQuitTime, Now - 5, Now);
 		host.Quit();
-		Assert.Equal("Dirt Inc", ReadFile(dir).nameCompany);
+		Assert.Equal("Dirt Inc", Play.ReadFile(dir).nameCompany);
 		Assert.Equal(0, host.Exceptions);
 	}
 
@@ -45,7 +26,7 @@ public class SaveTests
 	{
 		string dir = Play.NewDataDir();
 		File.WriteAllLines(Path.Combine(dir, "PlayerPrefs.txt"), new[] { "Policy=1", "tutorialFirstRun=2" });
-		WriteFile(dir, "DirtTwoData.dat", new Save_Load.saveDataDirtIncTwo {
+		Play.WriteFile(dir, "DirtTwoData.dat", new Save_Load.saveDataDirtIncTwo {
 			dirtAmount = 12345, upgradeTapCount = 4, upgradeDiggerCount = 2, maxBlocks = 132, lastQuitTime = Now,
 			goldMineUpgradeCount = 2, diamondMineUpgradeCount = 1, specialBlockBoost = 1, priceReduction = 1,
 			hasDemonSkin = true, demonSkinActive = 1, hasNameCompany = true, nameCompany = "Mole Works" });
@@ -69,12 +50,12 @@ public class SaveTests
 	public void OldFormatFileIsConvertedOnceAndItsQuarryRefunded()
 	{
 		string dir = Play.NewDataDir();
-		WriteFile(dir, "DirtData.dat", new Save_Load.saveDataQuarryPrestige {
+		Play.WriteFile(dir, "DirtData.dat", new Save_Load.saveDataQuarryPrestige {
 			dirtAmount = 1000, upgradeTapCount = 3, upgradeFenceCount = 17, hasNameCompany = true, nameCompany = "Old Pit",
 			workers = 3, collectedQuarryDirt = 25, prestigeCount = 2 });
 		GameHost host = Play.Started(0, dir);
 		Assert.False(File.Exists(Path.Combine(dir, "DirtData.dat")));
-		Save_Load.saveDataDirtIncTwo converted = ReadFile(dir);
+		Save_Load.saveDataDirtIncTwo converted = Play.ReadFile(dir);
 		Assert.Equal(3, converted.upgradeTapCount);
 		Assert.Equal(2, converted.generatorUpgradeCount);
 		Assert.Equal("Old Pit", converted.nameCompany);
@@ -100,16 +81,16 @@ public class SaveTests
 		Game_Controller gc = host.Get<Game_Controller>();
 		host.Click("Save_Load.setConfig");
 		Assert.Equal("Game Saved!", host.Text("Announcement_Panel.announceText"));
-		Assert.Equal(100, ReadFile(dir).dirtAmount);
+		Assert.Equal(100, Play.ReadFile(dir).dirtAmount);
 		gc.addDirtNoProgress(100);
 		host.Focus(false);
-		Assert.Equal(200, ReadFile(dir).dirtAmount);
+		Assert.Equal(200, Play.ReadFile(dir).dirtAmount);
 		gc.addDirtNoProgress(100);
 		host.Wait(60f);
-		Assert.Equal(300, ReadFile(dir).dirtAmount);
+		Assert.Equal(300, Play.ReadFile(dir).dirtAmount);
 		gc.addDirtNoProgress(100);
 		host.Quit();
-		Assert.Equal(400, ReadFile(dir).dirtAmount);
+		Assert.Equal(400, Play.ReadFile(dir).dirtAmount);
 		Assert.Equal(0, host.Exceptions);
 	}
 
@@ -125,7 +106,7 @@ public class SaveTests
 		host.Wait(60f);
 		Assert.StartsWith("Load Backup 2\n", host.Text("Auto_Save.autoButtonText2"));
 		Assert.Equal("No File", host.Text("Auto_Save.autoButtonText3"));
-		Assert.Equal(1000, ReadFile(dir, "AutoOne.dat").dirtAmount);
+		Assert.Equal(1000, Play.ReadFile(dir, "AutoOne.dat").dirtAmount);
 		host.Get<Game_Controller>().addDirtNoProgress(5000);
 
 		host.Click("Auto_Save.prepAutosave", "1");

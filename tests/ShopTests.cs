@@ -7,12 +7,6 @@ using Xunit;
 
 public class ShopTests
 {
-	/// <summary>The message queued last on the announcement panel.</summary>
-	static string Announced(GameHost host)
-	{
-		return host.Get<Announcement_Panel>().announceQueue.Last();
-	}
-
 	/// <summary>What act announces, once earlier messages have been shown.</summary>
 	static string[] Said(GameHost host, Action act)
 	{
@@ -49,21 +43,21 @@ public class ShopTests
 		Game_Controller gc = host.Get<Game_Controller>();
 
 		host.Click("Upgrades.upgradeTap", "true");
-		Assert.Equal("Tapping upgraded!", Announced(host));
+		Assert.Equal("Tapping upgraded!", Play.Announced(host));
 		Assert.Equal(900, gc.dirt, 6);
 		Assert.Equal("Level: 1", host.Text("Upgrades.tapLevelMesh"));
 		Assert.Equal("Cost: 155.00", host.Text("Upgrades.tapCostMesh"));
 
 		double dirt = gc.dirt;
 		host.Click("Upgrades.upgradeFence", "true");
-		Assert.Equal("Gnomes upgraded!", Announced(host));
+		Assert.Equal("Gnomes upgraded!", Play.Announced(host));
 		Assert.Equal(dirt - 80, gc.dirt, 6);
 		Assert.Equal("Level: 1", host.Text("Upgrades.fenceLevelMesh"));
 		Assert.Equal(6, gc.gnomeBlocks);
 
 		dirt = gc.dirt;
 		host.Click("Upgrades.upgradeForeman", "true");
-		Assert.Equal("Foreman upgraded!", Announced(host));
+		Assert.Equal("Foreman upgraded!", Play.Announced(host));
 		Assert.Equal(dirt - 50, gc.dirt, 6);
 		Assert.Equal("+1% more special blocks", host.Text("Upgrades.foremanDescMesh"));
 		Assert.Equal("Level: 1", host.Text("Upgrades.foremanLevelMesh"));
@@ -71,14 +65,14 @@ public class ShopTests
 
 		dirt = gc.dirt;
 		host.Click("Upgrades.upgradeRefinery", "true");
-		Assert.Equal("Refinery upgraded!", Announced(host));
+		Assert.Equal("Refinery upgraded!", Play.Announced(host));
 		Assert.Equal(dirt - 75, gc.dirt, 6);
 		Assert.Equal("Level: 1", host.Text("Upgrades.refineryLevelMesh"));
 		Assert.Equal("Cost: 120.00", host.Text("Upgrades.refineryCostMesh"));
 
 		dirt = gc.dirt;
 		host.Click("Upgrades.upgradeDigger", "true");
-		Assert.Equal("Digger upgraded!", Announced(host));
+		Assert.Equal("Digger upgraded!", Play.Announced(host));
 		Assert.Equal(dirt - 50, gc.dirt, 6);
 		Assert.Equal("Level: 1", host.Text("Upgrades.diggerLevelMesh"));
 		Assert.Equal("Auto dig 1 second faster", host.Text("Upgrades.diggerDescMesh"));
@@ -101,7 +95,7 @@ public class ShopTests
 		GameHost host = Play.Started(300);
 		Game_Controller gc = host.Get<Game_Controller>();
 		host.Click("Upgrades.upgradeTapTen");
-		Assert.Equal("Upgraded 2!", Announced(host));
+		Assert.Equal("Upgraded 2!", Play.Announced(host));
 		Assert.Equal(45, gc.dirt, 3);
 		Assert.Equal("Level: 2", host.Text("Upgrades.tapLevelMesh"));
 
@@ -110,7 +104,7 @@ public class ShopTests
 		{
 			double dirt = gc.dirt;
 			host.Click("Upgrades.upgrade" + kind + "Ten");
-			Assert.Equal("Upgraded 10!", Announced(host));
+			Assert.Equal("Upgraded 10!", Play.Announced(host));
 			Assert.True(gc.dirt < dirt);
 		}
 		Assert.Equal("Level: 12", host.Text("Upgrades.tapLevelMesh"));
@@ -131,9 +125,9 @@ public class ShopTests
 		foreach (string kind in new[] { "Tap", "Digger", "Fence", "Foreman", "Refinery" })
 		{
 			host.Click("Upgrades.upgrade" + kind, "true");
-			Assert.Equal("Need more dirt!", Announced(host));
+			Assert.Equal("Need more dirt!", Play.Announced(host));
 			host.Click("Upgrades.upgrade" + kind + "Ten");
-			Assert.Equal("Not enough dirt!", Announced(host));
+			Assert.Equal("Not enough dirt!", Play.Announced(host));
 			Assert.Equal("Level: 0", host.Text("Upgrades." + kind.ToLower() + "LevelMesh"));
 		}
 		Assert.Equal(40, host.Get<Game_Controller>().dirt);
@@ -152,7 +146,7 @@ public class ShopTests
 			host.Click("Upgrades.upgradeForemanTen");
 		}
 		host.Click("Upgrades.upgradeForemanTen");
-		Assert.Equal("Upgraded 9!", Announced(host));
+		Assert.Equal("Upgraded 9!", Play.Announced(host));
 		Assert.Equal(99, upgrades.upgradeForemanCount);
 		Assert.Equal("Cost: N/A", host.Text("Upgrades.foremanCostMesh"));
 		Assert.Equal("No more upgrades", host.Text("Upgrades.foremanDescMesh"));
@@ -180,7 +174,7 @@ public class ShopTests
 			double dirt = gc.dirt;
 			string price = host.Text("Percentage_Upgrades." + kind + "PriceText");
 			host.Click("Percentage_Upgrades.upgrade" + name + "Percent");
-			Assert.Equal(name + " percent upgraded!", Announced(host));
+			Assert.Equal(name + " percent upgraded!", Play.Announced(host));
 			Assert.Equal(double.Parse(price.Substring(6)), dirt - gc.dirt, 0.01);
 			Assert.Equal("Level 1", host.Text("Percentage_Upgrades." + kind + "LevelReqText"));
 			Assert.EndsWith(" to 4%", host.Text("Percentage_Upgrades." + kind + "DescText"));
@@ -188,7 +182,7 @@ public class ShopTests
 
 			dirt = gc.dirt;
 			host.Click("Percentage_Upgrades.UpgradeTenPercentage" + methods[i]);
-			Assert.Equal("Upgraded 10!", Announced(host));
+			Assert.Equal("Upgraded 10!", Play.Announced(host));
 			Assert.True(gc.dirt < dirt);
 			Assert.Equal("Level 11", host.Text("Percentage_Upgrades." + kind + "LevelReqText"));
 			Assert.EndsWith(" to 24%", host.Text("Percentage_Upgrades." + kind + "DescText"));
