@@ -206,12 +206,7 @@ public class QuarryTests
 	public void AnOldSaveRefundsEachOldMineAtItsOwnPrice()
 	{
 		string dir = Play.NewDataDir();
-		Save_Load.saveDataQuarryPrestige old = new Save_Load.saveDataQuarryPrestige { mines = 3, nameCompany = "Dirt Inc" };
-		byte[] buf = new byte[Marshal.SizeOf(old)];
-		GCHandle handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
-		Marshal.StructureToPtr(old, handle.AddrOfPinnedObject(), false);
-		handle.Free();
-		File.WriteAllBytes(Path.Combine(dir, "DirtData.dat"), buf);
+		Play.WriteFile(dir, "DirtData.dat", new Save_Load.saveDataQuarryPrestige { mines = 3, nameCompany = "Dirt Inc" });
 
 		GameHost host = Play.Started(0, dir);
 		host.Wait(0.5f);
