@@ -51,7 +51,9 @@ namespace UnityEngine
 		{
 			frame++;
 			time += FrameTime;
-			foreach (MonoBehaviour b in Behaviours())
+			// One snapshot serves both passes: what a Start creates has not started, so gets no Update yet.
+			List<MonoBehaviour> behaviours = Behaviours();
+			foreach (MonoBehaviour b in behaviours)
 			{
 				if (!b.started && Runs(b))
 				{
@@ -59,7 +61,7 @@ namespace UnityEngine
 					Send(b, "Start");
 				}
 			}
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in behaviours)
 			{
 				if (b.started && Runs(b))
 				{
