@@ -154,6 +154,18 @@ public class GameHost
 		boosts.foremanCollider = Building(boosts, "foremanCollider", "Foreman", 0f);
 		boosts.diggerCollider = Building(boosts, "diggerCollider", "Digger", 2f);
 
+		// The three screens side by side: the lab left of main, the quarry right of it. The camera
+		// starts on main, 10 in front of the scene.
+		gc.camPos = Child(gc.gameObject, "Game_Controller.camPos").transform;
+		gc.camPos.position = new Vector3(0, 0, -10f);
+		Camera.main.transform.position = gc.camPos.position;
+		Research_Lab_Manager lab = Get<Research_Lab_Manager>();
+		lab.camPos = Child(lab.gameObject, "Research_Lab_Manager.camPos").transform;
+		lab.camPos.position = new Vector3(-20f, 0, 0);
+		Mine_Controller mine = Get<Mine_Controller>();
+		mine.camPos = Child(mine.gameObject, "Mine_Controller.camPos").transform;
+		mine.camPos.position = new Vector3(20f, 0, 0);
+
 		// The upgrade tabs are buttons: activateTab and hideAllUI swap their Image's sprite.
 		UI_Controller ui = Get<UI_Controller>();
 		ui.upgradeTab1 = Child(ui.gameObject, "UI_Controller.upgradeTab1", typeof(Image)).transform;
@@ -271,6 +283,9 @@ public class GameHost
 	void Shared()
 	{
 		Game_Controller gc = Get<Game_Controller>();
+		// The multiplier text is shown and hidden through its own renderer.
+		gc.multiplierText = (TextMesh)Make(gc, "Game_Controller.multiplierText", typeof(TextMesh));
+		gc.multiplierRender = gc.multiplierText.GetComponent<Renderer>();
 		Wire(gc);
 		Get<Mine_Controller>().mainDirtText = gc.dirtCounter;
 		Get<Research_Lab_Manager>().mainDirtText = gc.dirtCounter;
@@ -298,6 +313,12 @@ public class GameHost
 		foreach (GameObject h in hidden)
 		{
 			h.SetActive(false);
+		}
+		// Renderers the code turns on to show something: the multiplier, the skins and the sign.
+		Extras_Manager extras = Get<Extras_Manager>();
+		foreach (Renderer r in new[] { Get<Game_Controller>().multiplierRender, extras.demonForeman, extras.hotRodDigger, extras.newFactory, extras.companyNameBase, extras.currentCompanySign.GetComponent<Renderer>() })
+		{
+			r.enabled = false;
 		}
 	}
 
@@ -411,7 +432,7 @@ public class GameHost
 		Engine.Frame();
 	}
 
-	/// <summary>NAME = TEXT for each active Text and TextMesh whose name contains filter.</summary>
+	/// <summary>NAME = TEXT for each active Text and shown TextMesh whose name contains filter.</summary>
 	public List<string> Show(string filter = "")
 	{
 		List<string> lines = new List<string>();
@@ -427,20 +448,12 @@ public class GameHost
 			{
 				lines.Add(o.name + " = " + text.text);
 			}
-			else if (mesh != null)
+			else if (mesh != null && mesh.GetComponent<Renderer>().enabled)
 			{
 				lines.Add(o.name + " = " + mesh.text);
 			}
 		}
 		return lines;
-	}
-
-	/// <summary>The text of the named Text or TextMesh object, active or not.</summary>
-	public string Text(string name)
-	{
-		GameObject o = Engine.objects.First(g => g.name == name);
-		Text text = o.GetComponent<Text>();
-		return text != null ? text.text : o.GetComponent<TextMesh>().text;
 	}
 
 	public void Quit()

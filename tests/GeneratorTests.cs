@@ -132,73 +132,57 @@ public class GeneratorTests
 	}
 
 	[Fact]
-	public void GeneratorUpgradesGoInOrderEachOnceAndOnlyForTheirPrice()
-	{
-		GameHost host = Play.Started(40000000);
-		Generator_Manager gm = host.Get<Generator_Manager>();
-		host.Click("Generator_Manager.getUpgrade2");
-		Assert.Equal("Requires Upgrade 1!", Play.Announced(host));
-		host.Click("Generator_Manager.getUpgrade3");
-		Assert.Equal("Requires Upgrade 1 & 2!", Play.Announced(host));
-		host.Click("Generator_Manager.buyGenerator");
-		Assert.Equal("Generator Built!", Play.Announced(host));
-		host.Click("Generator_Manager.getUpgrade1");
-		Assert.Equal("Need More Dirt!", Play.Announced(host));
-
-		host.Get<Game_Controller>().addDirtNoProgress(10000000);
-		host.Click("Generator_Manager.getUpgrade1");
-		Assert.Equal("Generator Upgraded!", Play.Announced(host));
-		Assert.Equal("Purchased", gm.u1Price.text);
-		Assert.Equal("Cost: 200,000,000", gm.u2Price.text);
-		host.Click("Generator_Manager.getUpgrade1");
-		Assert.Equal("Already Purchased!", Play.Announced(host));
-		host.Click("Generator_Manager.getUpgrade2");
-		Assert.Equal("Need More Dirt!", Play.Announced(host));
-		host.Click("Generator_Manager.getUpgrade3");
-		Assert.Equal("Requires Upgrade 1 & 2!", Play.Announced(host));
-		Assert.Equal(2, host.Get<Boost_Controller>().generatorInt);
-		Assert.Equal(0, host.Get<Game_Controller>().dirt);
-		Assert.Equal(0, host.Exceptions);
-	}
-
-	[Fact]
-	public void AnExactBalanceTurnsEachGeneratorButtonGreenAndBuysIt()
+	public void GeneratorUpgradesGoInOrderEachOnceAndOnlyForTheirPriceWhichTurnsTheirButtonGreen()
 	{
 		GameHost host = Play.Started();
 		Game_Controller gc = host.Get<Game_Controller>();
 		Generator_Manager gm = host.Get<Generator_Manager>();
 		Image[] buttons = { gm.generatorMainButton, gm.generatorButton1, gm.generatorButton2, gm.generatorButton3 };
+		Text[] prices = { null, gm.u1Price, gm.u2Price, gm.u3Price };
 		string[] buys = { "buyGenerator", "getUpgrade1", "getUpgrade2", "getUpgrade3" };
-		double[] prices = { 10000000, 40000000, 200000000, 1000000000 };
+		double[] costs = { 10000000, 40000000, 200000000, 1000000000 };
+		// Bought out of order, the next upgrade names what it still needs.
+		string[] ahead = { null, "Requires Upgrade 1!", "Requires Upgrade 1 & 2!", null };
 		host.Click("Generator_Manager.setGenUpgradesActive");
 		for (int i = 0; i < 4; i++)
 		{
-			gc.addDirtNoProgress(prices[i]);
+			gc.addDirtNoProgress(costs[i] - 1);
+			host.Wait(Frame);
+			Assert.Same(gm.redSprite, buttons[i].sprite);
+			host.Click("Generator_Manager." + buys[i]);
+			Assert.Equal("Need More Dirt!", Play.Announced(host));
+			if (ahead[i] != null)
+			{
+				host.Click("Generator_Manager." + buys[i + 1]);
+				Assert.Equal(ahead[i], Play.Announced(host));
+			}
+
+			gc.addDirtNoProgress(1);
 			host.Wait(Frame);
 			Assert.Same(gm.greenSprite, buttons[i].sprite);
 			host.Click("Generator_Manager." + buys[i]);
+			Assert.Equal(i == 0 ? "Generator Built!" : "Generator Upgraded!", Play.Announced(host));
 			Assert.Equal(i + 1, gm.generatorInt);
 			Assert.Equal(0, gc.dirt);
+			if (i > 0)
+			{
+				Assert.Equal("Purchased", prices[i].text);
+				host.Click("Generator_Manager." + buys[i]);
+				Assert.Equal("Already Purchased!", Play.Announced(host));
+			}
 		}
+		Assert.Equal(4, host.Get<Boost_Controller>().generatorInt);
 		Assert.Equal(0, host.Exceptions);
 	}
 
 	[Fact]
 	public void AfterAForemanBoostEachBlockShowsTheOreItPaysAndGnomeBlocksSendGnomes()
 	{
-		GameHost host = Play.Started(50000050);
+		GameHost host = Play.SpecialField();
 		Game_Controller gc = host.Get<Game_Controller>();
 		Ground_Generator_Optimised ground = host.Get<Ground_Generator_Optimised>();
-		host.Click("Upgrades.upgradeForeman", "true");
 		host.Click("Generator_Manager.buyGenerator");
 		host.Click("Generator_Manager.getUpgrade1");
-		// A field rich in every ore, as a foreman near his cap rolls it.
-		ground.foremanPercentage = 99;
-		do
-		{
-			ground.setNewGround();
-		}
-		while (!Enumerable.Range(1, 6).All(t => ground.currentBlocks.Any(b => b.currentType == t)));
 
 		double dirtBefore;
 		Assert.Equal("Boost Ready!", NextBoost(host, out dirtBefore));

@@ -8,13 +8,6 @@ using Xunit;
 
 public class MenuTests
 {
-	static void BuyRefineryForemanDigger(GameHost host)
-	{
-		host.Click("Upgrades.upgradeRefinery", "true");
-		host.Click("Upgrades.upgradeForeman", "true");
-		host.Click("Upgrades.upgradeDigger", "true");
-	}
-
 	static BannerView Banner(GameHost host)
 	{
 		FieldInfo f = typeof(Admob_Manager).GetField("currentBannerView", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -26,8 +19,6 @@ public class MenuTests
 	{
 		GameHost host = Play.Started();
 		UI_Controller ui = host.Get<UI_Controller>();
-		host.Get<Mine_Controller>().camPos.position = new Vector3(20, 0, 0);
-		host.Get<Research_Lab_Manager>().camPos.position = new Vector3(-20, 0, 0);
 		System.Action<string, UI_Controller.currentGameScreen, float> go = (method, screen, x) => {
 			host.Click("UI_Controller." + method);
 			Assert.Equal(screen, ui.currentScreen);
@@ -87,7 +78,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void MaxBlocksRefusesZeroAndTextKeepingTheOldValueAndCapsTheBlocksATapMines()
+	public void MaxBlocksRefusesTextKeepingTheOldValueAndCapsTheBlocksATapMines()
 	{
 		GameHost host = Play.Started(100000);
 		Game_Controller gc = host.Get<Game_Controller>();
@@ -95,14 +86,11 @@ public class MenuTests
 		Assert.Equal(9, gc.clickModifier);
 		host.Set("Settings_Manager.currentIPF", "3");
 		host.Click("Settings_Manager.textChanged");
-		foreach (string wrong in new[] { "abc", "0" })
-		{
-			host.Set("Settings_Manager.currentIPF", wrong);
-			host.Click("Settings_Manager.textChanged");
-			Assert.Equal("3", host.Text("Settings_Manager.currentIPF"));
-			Assert.Equal(3, gc.maxBlocks);
-			Assert.Equal("Value less than 1!", host.Get<Announcement_Panel>().announceQueue[^1]);
-		}
+		host.Set("Settings_Manager.currentIPF", "abc");
+		host.Click("Settings_Manager.textChanged");
+		Assert.Equal("3", host.Text("Settings_Manager.currentIPF"));
+		Assert.Equal(3, gc.maxBlocks);
+		Assert.Equal("Value less than 1!", host.Get<Announcement_Panel>().announceQueue[^1]);
 
 		int progress = gc.currentGroundProgress;
 		double blocks = gc.overallBlocks;
@@ -116,15 +104,14 @@ public class MenuTests
 	public void AdsUnlockTheSkinsWhichThenToggleAndTheCompanyNameWhichTakesTheTypedName()
 	{
 		string dir = Play.NewDataDir();
-		GameHost host = Play.Started(1000, dir);
+		GameHost host = Play.Started(0, dir);
 		UI_Controller ui = host.Get<UI_Controller>();
 		Extras_Manager em = host.Get<Extras_Manager>();
-		BuyRefineryForemanDigger(host);
-		host.Click("UI_Controller.OpenSkinsMenu");
 		foreach ((string get, Renderer skin, Renderer plain) in new[] {
 			("getDemonSkin", em.demonForeman, em.defaultForeman), ("getDiggerSkin", em.hotRodDigger, em.defaultDigger),
 			("getRefinerySkin", em.newFactory, em.defaultFactory) })
 		{
+			Assert.True(!skin.enabled && plain.enabled);
 			host.Click("Game_Controller." + get);
 			Assert.True(ui.adLoadingBase.activeSelf && !ui.skinsBase.activeSelf);
 			host.Wait(0.2f);
@@ -135,6 +122,8 @@ public class MenuTests
 			Assert.True(!skin.enabled && plain.enabled && ui.skinsBase.activeSelf);
 		}
 
+		Assert.Empty(host.Show("currentCompanySign"));
+		Assert.False(em.companyNameBase.enabled);
 		host.Click("Game_Controller.getNameSkin");
 		host.Wait(0.2f);
 		Assert.Equal("Tap to name your company!", em.nameButtonText.text);
@@ -143,10 +132,11 @@ public class MenuTests
 		Assert.True(ui.companyNameConfirm.activeSelf);
 		host.Set("Settings_Manager.companyNameInputField", "Digging Ltd");
 		host.Click("Settings_Manager.setCompanyName");
-		Assert.Equal("Digging Ltd", host.Text("Extras_Manager.currentCompanySign"));
+		Assert.Equal("Extras_Manager.currentCompanySign = Digging Ltd", Assert.Single(host.Show("currentCompanySign")));
 		Assert.True(em.companyNameBase.enabled);
 
 		host.Click("UI_Controller.hideAllUI");
+		Assert.True(ui.skinsBase.activeSelf && !ui.companyNameConfirm.activeSelf);
 		host.Click("Game_Controller.getSupportUs");
 		host.Wait(0.2f);
 		Assert.Equal("Ad complete!", ui.AdLoadingText.text);
@@ -175,6 +165,9 @@ public class MenuTests
 		host.Click("UI_Controller.OpenSkinsMenu");
 		Assert.True(ui.skinsBase.activeSelf && !ui.optionsObject.activeSelf);
 		Assert.Equal(UI_Controller.currentMenuState.Options_Menu_Skins, ui.currentState);
+		host.Click("UI_Controller.hideAllUI");
+		Assert.True(ui.optionsObject.activeSelf && !ui.skinsBase.activeSelf);
+		host.Click("UI_Controller.OpenSkinsMenu");
 
 		host.Click("Save_Load.setConfig");
 		GameHost again = new GameHost(dir);

@@ -3,6 +3,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -36,6 +38,35 @@ static class Play
 		host.Wait(0.5f);
 		host.Get<Game_Controller>().addDirtNoProgress(dirt);
 		return host;
+	}
+
+	public static void Dig(GameHost host, int blocks)
+	{
+		for (int i = 0; i < blocks * 3; i++)
+		{
+			host.Tap();
+		}
+	}
+
+	/// <summary>The foreman at 99 % and a new field dug to, so every block is special.</summary>
+	public static GameHost SpecialField()
+	{
+		GameHost host = Started(1e25);
+		for (int i = 0; i < 99; i++)
+		{
+			host.Click("Upgrades.upgradeForeman", "false");
+		}
+		Dig(host, 322);
+		host.Wait(5f);
+		return host;
+	}
+
+	/// <summary>The text of the named Text or TextMesh object, active or not.</summary>
+	public static string Text(this GameHost host, string name)
+	{
+		GameObject o = Engine.objects.First(g => g.name == name);
+		Text text = o.GetComponent<Text>();
+		return text != null ? text.text : o.GetComponent<TextMesh>().text;
 	}
 
 	/// <summary>The message queued last on the announcement panel.</summary>

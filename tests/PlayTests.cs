@@ -5,36 +5,15 @@ using Xunit;
 
 public class PlayTests
 {
-	static void Dig(GameHost host, int blocks)
-	{
-		for (int i = 0; i < blocks * 3; i++)
-		{
-			host.Tap();
-		}
-	}
-
-	/// <summary>The foreman at 99 % and a new field dug to, so every block is special.</summary>
-	static GameHost SpecialField()
-	{
-		GameHost host = Play.Started(1e25);
-		for (int i = 0; i < 99; i++)
-		{
-			host.Click("Upgrades.upgradeForeman", "false");
-		}
-		Dig(host, 322);
-		host.Wait(5f);
-		return host;
-	}
-
 	/// <summary>Digs up to and through the next gnome block; the gnome leaves within 1.5 s.</summary>
 	static GnomeMovement SendGnome(GameHost host)
 	{
 		Game_Controller gc = host.Get<Game_Controller>();
 		for (int i = 0; i < 644 && gc.currentGround[gc.currentGroundProgress].currentType != 5; i++)
 		{
-			Dig(host, 1);
+			Play.Dig(host, 1);
 		}
-		Dig(host, 1);
+		Play.Dig(host, 1);
 		host.Wait(1.6f);
 		// The newest gnome is the one nearest the spawn that still carries dirt.
 		return Engine.objects.Select(o => o.GetComponent<GnomeMovement>())
@@ -63,7 +42,7 @@ public class PlayTests
 		host.Wait(0.5f);
 		Assert.False(piece.activeSelf);
 
-		Dig(host, 321);
+		Play.Dig(host, 321);
 		Assert.Equal(": 322", host.Text("Statistics.blocks_Mined"));
 		Assert.Equal(": 1", host.Text("Statistics.mines_Completed"));
 		Assert.Equal(0, gc.currentGroundProgress);
@@ -92,7 +71,7 @@ public class PlayTests
 	[Fact]
 	public void AMinedGnomeBlockSendsAGnomeThatDeliversItsDirtAtGnomeEnd()
 	{
-		GameHost host = SpecialField();
+		GameHost host = Play.SpecialField();
 		Game_Controller gc = host.Get<Game_Controller>();
 		GnomeMovement gnome = SendGnome(host);
 		double carried = double.Parse(gnome.dirtCounter.text.Substring(1));
@@ -110,7 +89,7 @@ public class PlayTests
 	[Fact]
 	public void ASpecialGnomeRollReachesOresWorthMoreThanCoal()
 	{
-		GameHost host = SpecialField();
+		GameHost host = Play.SpecialField();
 		// Five rolls of coal (x2) make 10; any copper, silver, gold or diamond roll makes more.
 		bool more = false;
 		for (int i = 0; i < 15 && !more; i++)

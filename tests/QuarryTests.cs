@@ -221,6 +221,7 @@ public class QuarryTests
 		GameHost host = Play.Started(1e13);
 		Game_Controller gc = host.Get<Game_Controller>();
 		host.Click("Research_Lab_Manager.buyTapMultiplierFirst");
+		Assert.Empty(host.Show("multiplierText"));
 		List<string> shown = new List<string>();
 		for (int i = 0; i < 9; i++)
 		{
@@ -229,18 +230,17 @@ public class QuarryTests
 			shown.Add(host.Text("Game_Controller.multiplierText"));
 		}
 		Assert.Equal(new[] { "Multiplier 1.2x", "Multiplier 1.4x" }, shown.Distinct().Where(s => s != ""));
-		Assert.True(gc.multiplierRender.enabled);
+		Assert.Equal("Game_Controller.multiplierText = Multiplier 1.4x", Assert.Single(host.Show("multiplierText")));
 
 		host.Wait(8f);
-		Assert.False(gc.multiplierRender.enabled);
+		Assert.Empty(host.Show("multiplierText"));
 		Assert.Equal(0, gc.tapMultiplierValue);
 		for (int i = 0; i < 5; i++)
 		{
 			host.Tap();
 			host.Wait(1f);
 		}
-		Assert.True(gc.multiplierRender.enabled);
-		Assert.Equal("Multiplier 1.2x", host.Text("Game_Controller.multiplierText"));
+		Assert.Equal("Game_Controller.multiplierText = Multiplier 1.2x", Assert.Single(host.Show("multiplierText")));
 		Assert.Equal(0, host.Exceptions);
 	}
 

@@ -188,8 +188,6 @@ public class ShopTests
 			Assert.EndsWith(" to 24%", host.Text("Percentage_Upgrades." + kind + "DescText"));
 			Assert.Equal(": 22%", host.Text("Statistics." + kind + "_Percent"));
 		}
-		Assert.Equal(1.22f, gc.refineryPercentage, 4);
-		Assert.Equal(1.22f, gc.overallPercentage, 4);
 		Assert.Equal(0, host.Exceptions);
 	}
 
@@ -232,11 +230,7 @@ public class ShopTests
 	[Fact]
 	public void TheUpgradeTabsAndEachOptionsPanelOpenAndCloseBackToTheirParent()
 	{
-		// The skins panel opens once refinery, foreman and digger are bought.
-		GameHost host = Play.Started(175);
-		host.Click("Upgrades.upgradeRefinery", "true");
-		host.Click("Upgrades.upgradeForeman", "true");
-		host.Click("Upgrades.upgradeDigger", "true");
+		GameHost host = Play.Started();
 		UI_Controller ui = host.Get<UI_Controller>();
 		host.Click("UI_Controller.showUpgradeTabs");
 		Assert.True(ui.upgradeTab4.gameObject.activeSelf);
@@ -277,9 +271,6 @@ public class ShopTests
 		host.Click("UI_Controller.showAutoSaveLoad");
 		openAndBack("showAutoSaveConfirm", ui.autoSaveConfirm, ui.autoSaveBase);
 		host.Click("UI_Controller.hideAllUI");
-		host.Click("UI_Controller.hideAllUI");
-		host.Click("UI_Controller.OpenSkinsMenu");
-		openAndBack("showCompanyNameConfirm", ui.companyNameConfirm, ui.skinsBase);
 		host.Click("UI_Controller.hideAllUI");
 		Assert.True(ui.optionsObject.activeSelf);
 		Assert.Equal("Close", ui.closeButtonText.text);

@@ -1,7 +1,6 @@
 // Stand-in for the mobile ads SDK (GoogleMobileAds.Api): no ad network is reached. An ad loads on
 // a later frame, as the SDK does, and a shown interstitial is watched and closed on a later frame.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -13,34 +12,21 @@ namespace GoogleMobileAds.Api
 
 	public class AdRequest
 	{
-		public readonly List<string> testDevices;
-
-		AdRequest(List<string> testDevices)
-		{
-			this.testDevices = testDevices;
-		}
-
 		public class Builder
 		{
-			readonly List<string> testDevices = new List<string>();
-
 			public Builder AddTestDevice(string deviceId)
 			{
-				testDevices.Add(deviceId);
 				return this;
 			}
 
 			public AdRequest Build()
 			{
-				return new AdRequest(testDevices);
+				return new AdRequest();
 			}
 		}
 	}
 
-	public class AdFailedToLoadEventArgs : EventArgs
-	{
-		public string Message;
-	}
+	public class AdFailedToLoadEventArgs : EventArgs { }
 
 	public class BannerView
 	{

@@ -42,11 +42,10 @@ namespace UnityEngine
 
 	public class Collider2D : Behaviour { }
 
-	/// <summary>Keeps its parameters, and counts each trigger set.</summary>
+	/// <summary>Keeps its parameters.</summary>
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, int> integers = new Dictionary<string, int>();
-		public readonly Dictionary<string, int> triggers = new Dictionary<string, int>();
 
 		public void SetInteger(string name, int value) { integers[name] = value; }
 
@@ -56,12 +55,7 @@ namespace UnityEngine
 			return integers.TryGetValue(name, out value) ? value : 0;
 		}
 
-		public void SetTrigger(string name)
-		{
-			int count;
-			triggers.TryGetValue(name, out count);
-			triggers[name] = count + 1;
-		}
+		public void SetTrigger(string name) { }
 	}
 
 	/// <summary>Plays nothing; keeps whether a clip plays and the last sound played once.</summary>
