@@ -42,7 +42,7 @@ public class SaveTests
 		Assert.Equal(1, host.Get<Research_Lab_Manager>().priceReduction);
 		Assert.True(host.Get<Extras_Manager>().demonForeman.enabled);
 		Assert.False(host.Get<Extras_Manager>().defaultForeman.enabled);
-		Assert.Equal("Mole Works", host.Text("Extras_Manager.currentCompanySign"));
+		Assert.Equal("Extras_Manager.currentCompanySign = Mole Works", Assert.Single(host.Show("currentCompanySign")));
 		Assert.Equal(0, host.Exceptions);
 	}
 
