@@ -200,13 +200,15 @@ namespace UnityEngine
 			}
 		}
 
-		static void Subtree(GameObject go, List<GameObject> into)
+		/// <summary>The object and all its children, nested ones too.</summary>
+		static List<GameObject> Subtree(GameObject go)
 		{
-			into.Add(go);
+			List<GameObject> all = new List<GameObject> { go };
 			foreach (Transform child in go.transform.children)
 			{
-				Subtree(child.gameObject, into);
+				all.AddRange(Subtree(child.gameObject));
 			}
+			return all;
 		}
 
 		/// <summary>An object became active: OnEnable for it and the children that now run, if it is in the scene.</summary>
@@ -216,9 +218,7 @@ namespace UnityEngine
 			{
 				return;
 			}
-			List<GameObject> all = new List<GameObject>();
-			Subtree(go, all);
-			foreach (GameObject o in all)
+			foreach (GameObject o in Subtree(go))
 			{
 				if (o.activeInHierarchy)
 				{
@@ -230,8 +230,7 @@ namespace UnityEngine
 		/// <summary>An object stopped running: its coroutines and its children's stop.</summary>
 		internal static void Disabled(GameObject go)
 		{
-			List<GameObject> all = new List<GameObject>();
-			Subtree(go, all);
+			List<GameObject> all = Subtree(go);
 			foreach (Coroutine c in coroutines)
 			{
 				if (all.Contains(c.owner.gameObject))
@@ -252,12 +251,9 @@ namespace UnityEngine
 			{
 				GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
 				Disabled(go);
-				List<GameObject> all = new List<GameObject>();
-				Subtree(go, all);
-				foreach (GameObject o in all)
+				foreach (GameObject o in Subtree(go))
 				{
-					o.destroyed = true;
-					o.components.ForEach(c => c.destroyed = true);
+					MarkDestroyed(o);
 					objects.Remove(o);
 				}
 				if (go.transform.parent != null)
@@ -275,14 +271,16 @@ namespace UnityEngine
 			}
 		}
 
+		static void MarkDestroyed(GameObject o)
+		{
+			o.destroyed = true;
+			o.components.ForEach(c => c.destroyed = true);
+		}
+
 		/// <summary>Empties the scene; files and PlayerPrefs stay.</summary>
 		public static void Clear()
 		{
-			foreach (GameObject o in objects)
-			{
-				o.destroyed = true;
-				o.components.ForEach(c => c.destroyed = true);
-			}
+			objects.ForEach(MarkDestroyed);
 			objects.Clear();
 			coroutines.Clear();
 			later.Clear();
