@@ -8,8 +8,6 @@ using Xunit;
 
 public class GeneratorTests
 {
-	const float Frame = 1f / 30f;
-
 	/// <summary>What a block of each code pays at base 1: dirt, coal, copper, silver, gold, gnome, diamond.</summary>
 	static readonly double[] Pays = { 1, 2, 4, 6, 11, 1, 101 };
 
@@ -24,12 +22,12 @@ public class GeneratorTests
 		dirtBefore = host.Get<Game_Controller>().dirt;
 		for (int i = 0; i < 1800 && !Boost(host).StartsWith("Boost in"); i++)
 		{
-			host.Wait(Frame);
+			host.Wait(Engine.FrameTime);
 		}
 		for (int i = 0; i < 900 && Boost(host).StartsWith("Boost in"); i++)
 		{
 			dirtBefore = host.Get<Game_Controller>().dirt;
-			host.Wait(Frame);
+			host.Wait(Engine.FrameTime);
 		}
 		return Boost(host);
 	}
@@ -61,7 +59,7 @@ public class GeneratorTests
 		for (int i = 0; i < 300 && gc.overallBlocks == blocks; i++)
 		{
 			type = gc.currentGround[gc.currentGroundProgress].currentType;
-			host.Wait(Frame);
+			host.Wait(Engine.FrameTime);
 		}
 		return Popped(host) / Pays[type];
 	}
@@ -147,7 +145,7 @@ public class GeneratorTests
 		for (int i = 0; i < 4; i++)
 		{
 			gc.addDirtNoProgress(costs[i] - 1);
-			host.Wait(Frame);
+			host.Wait(Engine.FrameTime);
 			Assert.Same(gm.redSprite, buttons[i].sprite);
 			host.Click("Generator_Manager." + buys[i]);
 			Assert.Equal("Need More Dirt!", Play.Announced(host));
@@ -158,7 +156,7 @@ public class GeneratorTests
 			}
 
 			gc.addDirtNoProgress(1);
-			host.Wait(Frame);
+			host.Wait(Engine.FrameTime);
 			Assert.Same(gm.greenSprite, buttons[i].sprite);
 			host.Click("Generator_Manager." + buys[i]);
 			Assert.Equal(i == 0 ? "Generator Built!" : "Generator Upgraded!", Play.Announced(host));
@@ -195,9 +193,7 @@ public class GeneratorTests
 		while (mined.Count < 6)
 		{
 			int look = Look(gc.currentGround[gc.currentGroundProgress]);
-			host.Tap();
-			host.Tap();
-			host.Tap();
+			Play.Dig(host, 1);
 			Assert.Equal(Pays[look], Popped(host));
 			if (look == 5 && !mined.Contains(5))
 			{

@@ -142,8 +142,7 @@ public class MenuTests
 		Assert.Equal("Ad complete!", ui.AdLoadingText.text);
 
 		host.Click("Save_Load.setConfig");
-		GameHost again = new GameHost(dir);
-		again.Wait(7f);
+		GameHost again = Play.Restarted(dir);
 		Assert.True(again.Get<Extras_Manager>().hasDemonSkin);
 		Assert.Equal("Digging Ltd", again.Text("Extras_Manager.currentCompanySign"));
 		Assert.Equal(0, host.Exceptions + again.Exceptions);
@@ -170,8 +169,7 @@ public class MenuTests
 		host.Click("UI_Controller.OpenSkinsMenu");
 
 		host.Click("Save_Load.setConfig");
-		GameHost again = new GameHost(dir);
-		again.Wait(7f);
+		GameHost again = Play.Restarted(dir);
 		again.Click("UI_Controller.OpenSkinsMenu");
 		Assert.True(again.Get<UI_Controller>().skinsBase.activeSelf);
 		Assert.Equal(0, host.Exceptions + again.Exceptions);

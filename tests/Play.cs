@@ -40,6 +40,14 @@ static class Play
 		return host;
 	}
 
+	/// <summary>A later start on dir's save, through the intro straight into the game.</summary>
+	public static GameHost Restarted(string dir)
+	{
+		GameHost host = new GameHost(dir);
+		host.Wait(7f);
+		return host;
+	}
+
 	public static void Dig(GameHost host, int blocks)
 	{
 		for (int i = 0; i < blocks * 3; i++)

@@ -258,8 +258,7 @@ public class QuarryTests
 		host.Quit();
 		QuitTimeBack(dir, 3600);
 
-		GameHost again = new GameHost(dir);
-		again.Wait(7f);
+		GameHost again = Play.Restarted(dir);
 		List<Notification_Panel.notify> told = again.Get<Notification_Panel>().notificationQueue;
 		Assert.Equal(2, told.Count);
 		Assert.StartsWith("While you were away for: <color=lime>3,60", again.Text("Notification_Panel.currentNT"));

@@ -30,8 +30,7 @@ public class SaveTests
 			dirtAmount = 12345, upgradeTapCount = 4, upgradeDiggerCount = 2, maxBlocks = 132, lastQuitTime = Now,
 			goldMineUpgradeCount = 2, diamondMineUpgradeCount = 1, specialBlockBoost = 1, priceReduction = 1,
 			hasDemonSkin = true, demonSkinActive = 1, hasNameCompany = true, nameCompany = "Mole Works" });
-		GameHost host = new GameHost(dir);
-		host.Wait(7f);
+		GameHost host = Play.Restarted(dir);
 		Assert.True(host.Get<Game_Controller>().gameStarted);
 		Assert.Equal(12345, host.Get<Game_Controller>().dirt);
 		Assert.Equal(4, host.Get<Upgrades>().upgradeTapCount);
@@ -66,8 +65,7 @@ public class SaveTests
 		Assert.Contains("all quarry upgrades have been refunded", host.Text("Notification_Panel.currentNT"));
 		host.Quit();
 
-		GameHost again = new GameHost(dir);
-		again.Wait(7f);
+		GameHost again = Play.Restarted(dir);
 		Assert.Equal(1500, again.Get<Game_Controller>().dirt);
 		Assert.Empty(again.Get<Notification_Panel>().notificationQueue);
 		Assert.Equal(0, host.Exceptions + again.Exceptions);

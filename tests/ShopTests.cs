@@ -7,6 +7,10 @@ using Xunit;
 
 public class ShopTests
 {
+	/// <summary>The percentage upgrades, as their buy-one methods name them, and as their buy-ten methods do.</summary>
+	static readonly string[] Percents = { "Tap", "Digger", "Quarry", "Refinery", "Overall" };
+	static readonly string[] PercentTens = { "Taps", "Diggers", "Quarry", "Refinery", "Overall" };
+
 	/// <summary>What act announces, once earlier messages have been shown.</summary>
 	static string[] Said(GameHost host, Action act)
 	{
@@ -165,12 +169,10 @@ public class ShopTests
 	{
 		GameHost host = Play.Started(1e12);
 		Game_Controller gc = host.Get<Game_Controller>();
-		string[] kinds = { "tap", "digger", "quarry", "refinery", "overall" };
-		string[] methods = { "Taps", "Diggers", "Quarry", "Refinery", "Overall" };
-		for (int i = 0; i < kinds.Length; i++)
+		for (int i = 0; i < Percents.Length; i++)
 		{
-			string kind = kinds[i];
-			string name = char.ToUpper(kind[0]) + kind.Substring(1);
+			string name = Percents[i];
+			string kind = name.ToLower();
 			double dirt = gc.dirt;
 			string price = host.Text("Percentage_Upgrades." + kind + "PriceText");
 			host.Click("Percentage_Upgrades.upgrade" + name + "Percent");
@@ -181,7 +183,7 @@ public class ShopTests
 			Assert.NotEqual(price, host.Text("Percentage_Upgrades." + kind + "PriceText"));
 
 			dirt = gc.dirt;
-			host.Click("Percentage_Upgrades.UpgradeTenPercentage" + methods[i]);
+			host.Click("Percentage_Upgrades.UpgradeTenPercentage" + PercentTens[i]);
 			Assert.Equal("Upgraded 10!", Play.Announced(host));
 			Assert.True(gc.dirt < dirt);
 			Assert.Equal("Level 11", host.Text("Percentage_Upgrades." + kind + "LevelReqText"));
@@ -196,13 +198,11 @@ public class ShopTests
 	{
 		GameHost host = Play.Started(1000);
 		Percentage_Upgrades percent = host.Get<Percentage_Upgrades>();
-		string[] names = { "Tap", "Digger", "Quarry", "Refinery", "Overall" };
-		string[] methods = { "Taps", "Diggers", "Quarry", "Refinery", "Overall" };
-		for (int i = 0; i < names.Length; i++)
+		for (int i = 0; i < Percents.Length; i++)
 		{
-			Assert.Equal(new[] { "Not enough dirt!" }, Said(host, () => host.Click("Percentage_Upgrades.upgrade" + names[i] + "Percent")));
-			Assert.Equal(new[] { "Not enough dirt!" }, Said(host, () => host.Click("Percentage_Upgrades.UpgradeTenPercentage" + methods[i])));
-			Assert.Equal("Level 0", host.Text("Percentage_Upgrades." + names[i].ToLower() + "LevelReqText"));
+			Assert.Equal(new[] { "Not enough dirt!" }, Said(host, () => host.Click("Percentage_Upgrades.upgrade" + Percents[i] + "Percent")));
+			Assert.Equal(new[] { "Not enough dirt!" }, Said(host, () => host.Click("Percentage_Upgrades.UpgradeTenPercentage" + PercentTens[i])));
+			Assert.Equal("Level 0", host.Text("Percentage_Upgrades." + Percents[i].ToLower() + "LevelReqText"));
 		}
 		Assert.Equal(1000, host.Get<Game_Controller>().dirt);
 		Assert.Equal(0, percent.tapPercentCount + percent.diggerPercentCount + percent.quarryPercentCount + percent.refineryPercentCount + percent.overallPercentCount);
@@ -214,12 +214,12 @@ public class ShopTests
 	{
 		GameHost host = Play.Started(1e6);
 		string quarry = host.Text("Mine_Controller.dirtMineAnnounce");
-		foreach (string name in new[] { "Tap", "Digger", "Quarry", "Refinery", "Overall" })
+		foreach (string name in Percents)
 		{
 			host.Click("Percentage_Upgrades.upgrade" + name + "Percent");
 		}
 		// Tap (or digger), refinery and overall: a dirt block pays 1.06, shown to one decimal.
-		Assert.Equal("+1.1", PlainBlockPays(host, () => { host.Tap(); host.Tap(); host.Tap(); }));
+		Assert.Equal("+1.1", PlainBlockPays(host, () => Play.Dig(host, 1)));
 		host.Click("Upgrades.upgradeDigger", "true");
 		Assert.Equal("+1.1", PlainBlockPays(host, () => host.Wait(Engine.FrameTime)));
 		// Quarry and overall: a dirt mine yields 4 % more.
@@ -286,10 +286,7 @@ public class ShopTests
 		GameHost host = Play.Started(1e5);
 		host.Click("UI_Controller.showOptionsMenu");
 		host.Click("UI_Controller.showStats");
-		for (int i = 0; i < 6; i++)
-		{
-			host.Tap();
-		}
+		Play.Dig(host, 2);
 		host.Click("Upgrades.upgradeDigger", "true");
 		host.Click("Upgrades.upgradeFence", "true");
 		host.Click("Upgrades.upgradeForeman", "true");

@@ -58,8 +58,7 @@ public class StartTests
 		Assert.True(host.Get<Game_Controller>().gameStarted);
 		Assert.Equal("0 Dirt", host.Text("Game_Controller.dirtCounter"));
 
-		GameHost again = new GameHost(dir);
-		again.Wait(7f);
+		GameHost again = Play.Restarted(dir);
 		Assert.True(again.Get<Game_Controller>().gameStarted);
 		Assert.True(again.Get<Tutorial>().mainGameCanvas.enabled);
 		Assert.Equal(0, host.Exceptions + again.Exceptions);
