@@ -12,13 +12,13 @@ public class Dirt_Drop : MonoBehaviour
 
     public void doDrop()
     {
-        // Clearing the flag makes any earlier drop coroutine still running on this piece leave its
-        // loop on its next frame.
+        // An earlier drop still running on this piece is stopped, so a reused piece falls once.
         if (isActive)
         {
             isActive = false;
         }
 
+        StopAllCoroutines();
         StartCoroutine(drop());
     }
 
@@ -38,8 +38,6 @@ public class Dirt_Drop : MonoBehaviour
             yield return null;
         }
 
-        // A stopped earlier coroutine reaches this too, so it can also park and hide a piece that
-        // a new drop had just reused.
         isActive = false;
         transform.position = new Vector3(0, 5, 0);
         this.gameObject.SetActive(false);

@@ -311,6 +311,8 @@ public class Game_Controller : MonoBehaviour {
         characterRenderer3 = character3.GetComponent<SpriteRenderer>();
         characterRenderer4 = character4.GetComponent<SpriteRenderer>();
         characterRenderer5 = character5.GetComponent<SpriteRenderer>();
+        // Fetched here too, as the New Game popup's startTutotial can run before startGame.
+        soundManager = Camera.main.GetComponent<Sound>();
     }
 
 
@@ -325,6 +327,7 @@ public class Game_Controller : MonoBehaviour {
         if (gameStarted)
         {
             float prog = 0;
+            int startLand = currentLand;
             switch (currentLand)
             {
                 // Land goals by lifetime dirt are 1e9 for land 0, 1e15 for land 1, 1e21 for land 2
@@ -474,9 +477,10 @@ public class Game_Controller : MonoBehaviour {
                 default:
                     break;
             }
-            // Land 4 sets its full width itself; a shared resize after it would set the width to
+            // Land 4 sets its full width itself, and after a land switch the inner call has drawn
+            // the bar against the new goal; a shared resize after either would set the width to
             // 0, since prog stays 0.
-            if (currentLand < 4)
+            if (currentLand < 4 && currentLand == startLand)
             {
                 progressBar.rectTransform.sizeDelta = new Vector2(709 * prog, 21.8f);
             }
@@ -1423,7 +1427,7 @@ public class Game_Controller : MonoBehaviour {
         }
         else if (dirtOverall >= 1e+63)
         {
-            returnString = (dirtOverall / 1e+63).ToString("n0") + "v";
+            returnString = (dirtOverall / 1e+63).ToString("n2") + "v";
         }
         else if (dirtOverall >= 1e+60)
         {
@@ -2172,7 +2176,7 @@ public class Game_Controller : MonoBehaviour {
         if (isActive && Input.touchCount > 0)
         {
             // Only the start of the first touch counts, and touches over UI are left to the UI.
-            if (Input.GetTouch(0).phase == TouchPhase.Began && !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject())
+            if (Input.GetTouch(0).phase == TouchPhase.Began && !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
             {
                 checkColliders(Input.GetTouch(0).position);
             }
@@ -2975,9 +2979,6 @@ public class Game_Controller : MonoBehaviour {
         // Allow new ground
         if (currentGroundProgress == 322)
         {
-            // Save minecount
-            currentSaveLoad.currentSaveDirtTwo.fullMinesMined = fullMinesMined;
-            
             // Move character back to start
             character.transform.position = startPos;
             // Pop character up
@@ -2995,6 +2996,9 @@ public class Game_Controller : MonoBehaviour {
             currentGroundProgress = 0;
 
             getNewGround();
+
+            // Save minecount
+            currentSaveLoad.currentSaveDirtTwo.fullMinesMined = fullMinesMined;
         }
 
         // Save dirt count

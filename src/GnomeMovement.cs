@@ -181,8 +181,7 @@ public class GnomeMovement : MonoBehaviour {
         }
         else if (dirtOverall >= 1e+63)
         {
-            // This tier uses "n0", so no decimals are shown here, unlike its neighbours.
-            stringToReturn = (dirtOverall / 1e+63).ToString("n0") + "v";
+            stringToReturn = (dirtOverall / 1e+63).ToString("n2") + "v";
         }
         else if (dirtOverall >= 1e+60)
         {

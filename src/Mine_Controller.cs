@@ -333,7 +333,7 @@ public class Mine_Controller : MonoBehaviour {
         else if (dirtOverall >= 1E+63)
         {
 
-            dirtValueOverall = (dirtOverall / 1E+63).ToString("n0") + "v";
+            dirtValueOverall = (dirtOverall / 1E+63).ToString("n2") + "v";
 
         }
         else if (dirtOverall >= 1E+60)

@@ -738,7 +738,7 @@ public class Percentage_Upgrades : MonoBehaviour
         else if (dirtOverall >= 1e63)
         {
             //vigintillion
-            dirtText = (dirtOverall / 1e63).ToString("n0") + "v";
+            dirtText = (dirtOverall / 1e63).ToString("n2") + "v";
         }
         else if (dirtOverall >= 1e60)
         {

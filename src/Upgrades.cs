@@ -411,15 +411,13 @@ public class Upgrades : MonoBehaviour
                 }
             }
 
-            // Both branches print the same plural text, so the singular form only appears at level
-            // 2 or below.
             if (blocksPerTap > 1)
             {
                 tapDescMesh.text = "+" + getDirtValueToString(blocksPerTap) + " blocks per tap";
             }
             else
             {
-                tapDescMesh.text = "+" + getDirtValueToString(blocksPerTap) + " blocks per tap";
+                tapDescMesh.text = "+" + getDirtValueToString(blocksPerTap) + " block per tap";
             }
         }
         else
@@ -851,8 +849,7 @@ public class Upgrades : MonoBehaviour
         }
         else if (dirtOverall >= 1e63)
         {
-            // This band uses "n0", unlike the bands around it.
-            tempStr = (dirtOverall / 1e63).ToString("n0") + "v";
+            tempStr = (dirtOverall / 1e63).ToString("n2") + "v";
         }
         else if (dirtOverall >= 1e60)
         {

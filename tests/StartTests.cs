@@ -41,6 +41,8 @@ public class StartTests
 	{
 		string dir = Play.NewDataDir();
 		GameHost host = Play.ToTutorial(dir);
+		// The New Game popup's replay, before the game has started.
+		host.Click("Game_Controller.startTutotial");
 		host.Click("Tutorial.forward");
 		Assert.Equal("Tutorial Step 2/4", host.Text("Tutorial.currentTutorialTextStep"));
 		Assert.True(host.Get<Tutorial2>().gameObject.activeSelf);

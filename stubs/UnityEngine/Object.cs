@@ -152,6 +152,17 @@ namespace UnityEngine
 			Engine.Step(c);
 			return c;
 		}
+
+		public void StopAllCoroutines()
+		{
+			foreach (Coroutine c in Engine.coroutines)
+			{
+				if (c.owner == this)
+				{
+					c.done = true;
+				}
+			}
+		}
 	}
 
 	/// <summary>position is the world position: the parent's plus this one's offset. No rotation maths.</summary>

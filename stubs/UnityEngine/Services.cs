@@ -38,6 +38,7 @@ namespace UnityEngine
 	{
 		public TouchPhase phase;
 		public Vector2 position;
+		public int fingerId;
 	}
 
 	/// <summary>The host injects one touch or one key, which lasts one frame.</summary>

@@ -54,7 +54,7 @@ namespace UnityEngine.EventSystems
 	{
 		public static readonly EventSystem current = new EventSystem();
 
-		public bool IsPointerOverGameObject()
+		public bool IsPointerOverGameObject(int pointerId)
 		{
 			return false;
 		}
