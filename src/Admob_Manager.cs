@@ -46,6 +46,7 @@ public class Admob_Manager : MonoBehaviour {
 
 	public void HandleAdFailedToLoad(object sender, AdFailedToLoadEventArgs args) {
 		adLoading = false;
+		currentInterstitial.Destroy();
 		currentInterstitial.AdLoaded -= HandleAdLoaded;
 		currentInterstitial.AdFailedToLoad -= HandleAdFailedToLoad;
 		currentInterstitial.AdClosing -= HandleAdClosing;
@@ -89,6 +90,7 @@ public class Admob_Manager : MonoBehaviour {
 			yield return null;
 		}
 		if (adLoading) {
+			currentInterstitial.Destroy();
 			currentInterstitial.AdLoaded -= HandleAdLoaded;
 			currentInterstitial.AdFailedToLoad -= HandleAdFailedToLoad;
 			currentInterstitial.AdClosing -= HandleAdClosing;

@@ -259,8 +259,6 @@ public class Auto_Save : MonoBehaviour {
 			// if it's the end of the file, close the file
 			if (fileStream.Position >= fileStream.Length)
 			{
-				// The stream is closed only if the read reached the end, so a file longer than the
-				// struct keeps its handle open.
 				fileStream.Close();
 			}
 
@@ -269,6 +267,11 @@ public class Auto_Save : MonoBehaviour {
 		catch (Exception ex)
 		{
 			throw ex;
+		}
+		finally
+		{
+			// A file longer than the struct, or a failed read, is closed here.
+			fileStream.Close();
 		}
 	}
 }

@@ -74,9 +74,16 @@ public class Notification_Panel : MonoBehaviour
         currentAnimator.SetInteger("Move", 1);
     }
 
+    /// <summary>
+    /// Closes only a notification that is showing (Move 1), so a second press while it closes, or
+    /// a press with none shown, removes nothing.
+    /// </summary>
     public void closeNotify()
     {
-        StartCoroutine(doCloseNotify());
+        if (currentAnimator.GetInteger("Move") == 1)
+        {
+            StartCoroutine(doCloseNotify());
+        }
     }
 
     private IEnumerator doCloseNotify()

@@ -797,8 +797,6 @@ public class Save_Load : MonoBehaviour {
 			
 			handle.Free();
 			
-			// The stream is closed only when the whole file was consumed. A file longer than the
-			// struct is left open.
 			if(_fs.Position >= _fs.Length){
 				
 				_fs.Close();
@@ -809,6 +807,11 @@ public class Save_Load : MonoBehaviour {
 		catch(Exception ex) {
 			
 			throw ex;
+		}
+		finally {
+			
+			// A file longer than the struct, or a failed read, is closed here.
+			_fs.Close();
 		}
 	}
 
@@ -830,8 +833,6 @@ public class Save_Load : MonoBehaviour {
 			
 			handle.Free();
 			
-			// The stream is closed only when the whole file was consumed. A file longer than the
-			// struct is left open.
 			if(_fs.Position >= _fs.Length){
 				
 				_fs.Close();
@@ -842,6 +843,11 @@ public class Save_Load : MonoBehaviour {
 		catch(Exception ex) {
 			
 			throw ex;
+		}
+		finally {
+			
+			// A file longer than the struct, or a failed read, is closed here.
+			_fs.Close();
 		}
 	}
 	

@@ -120,9 +120,12 @@ public class Statistics : MonoBehaviour
     void OnEnable()
     {
         // Caches each label's text as set in the scene, which is then used as the fixed prefix for
-        // the values appended later. This runs on every enable and reads the current text, so
-        // enabling again after values have been appended would store the label with its value as
-        // the new prefix.
+        // the values appended later. Only the first enable reads them: by a later one the labels
+        // carry their values.
+        if (blocks_Per_Tap_Text != null)
+        {
+            return;
+        }
         blocks_Per_Tap_Text = blocks_Per_Tap.text;
         dirt_Per_Block_Text = dirt_Per_Block.text;
         special_Block_Percentage_Text = special_Block_Percentage.text;
@@ -169,8 +172,11 @@ public class Statistics : MonoBehaviour
     /// <param name="toSet">To toSet.</param>
     public void setPrestigeCountText(float toSet)
     {
-        // The prefix is read from the label at call time, not cached in OnEnable.
-        Prestige_Count_Text = Prestige_Count.text;
+        // The prefix is read from the label at the first call, before a value is appended.
+        if (Prestige_Count_Text == null)
+        {
+            Prestige_Count_Text = Prestige_Count.text;
+        }
         Prestige_Count.text = Prestige_Count_Text + ": " + toSet.ToString();
     }
 
@@ -385,8 +391,7 @@ public class Statistics : MonoBehaviour
         }
         else if (dirtOverall >= 1e+63)
         {
-            // This tier uses "n0", so it shows no decimals.
-            format = (dirtOverall / 1e+63).ToString("n0") + "v";
+            format = (dirtOverall / 1e+63).ToString("n2") + "v";
         }
         else if (dirtOverall >= 1e+60)
         {

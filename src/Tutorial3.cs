@@ -94,9 +94,11 @@ public class Tutorial3 : MonoBehaviour {
 			gnome1.transform.position = Vector3.Lerp(gnomeStart, gnomeStart - new Vector3(2.2f,0,0), i);
 			yield return null;
 		}
-		// These lines run after a stop as well, but reset has already put the gnome back and
-		// hidden it.
-		dirtCount.text = "6 Dirt";
+		// These lines run after a stop as well, but reset has already set the count, put the gnome
+		// back and hidden it.
+		if(tutorial3Active) {
+			dirtCount.text = "6 Dirt";
+		}
 		gnome1.transform.position = gnomeStart;
 		gnome1.SetActive(false);
 	}

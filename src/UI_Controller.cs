@@ -293,6 +293,7 @@ public class UI_Controller : MonoBehaviour {
 			currentScreen = currentGameScreen.Screen_Main;
 			currentGC.moveCamToMain ();
 			currentRLM.diableResearchLab ();
+			currentMC.setMineControllerInactive ();
 			researchCanvas.enabled = false;	
 			quarryCanvas.enabled = false;
 		}
@@ -310,6 +311,7 @@ public class UI_Controller : MonoBehaviour {
 			currentScreen = currentGameScreen.Screen_Main;
 			currentGC.moveCamToMain ();
 			currentRLM.diableResearchLab ();
+			currentMC.setMineControllerInactive ();
 			researchCanvas.enabled = false;	
 			quarryCanvas.enabled = false;
 		}
@@ -342,6 +344,7 @@ public class UI_Controller : MonoBehaviour {
 			quarryButton.SetInteger ("Position", 2);
 			currentScreen = currentGameScreen.Screen_Research;
 			currentRLM.moveCamToResearch ();
+			currentMC.setMineControllerInactive ();
 			researchCanvas.enabled = true;	
 			quarryCanvas.enabled = false;
 		}
@@ -570,6 +573,7 @@ public class UI_Controller : MonoBehaviour {
 			currentState = currentMenuState.none;
 			currentPU.setPercentInactive ();
 			currentU.setUpgradesInactive ();
+			currentGM.setGenInactive ();
 			currentUpgradeDirtText.enabled = false;
 		} else if (currentState == currentMenuState.Options_Menu_Skins || currentState == currentMenuState.Options_Menu_Stats
 			|| currentState == currentMenuState.Options_Menu_Settings || currentState == currentMenuState.Options_Menu_Credits || currentState == currentMenuState.Options_Prestige) {

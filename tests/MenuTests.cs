@@ -14,6 +14,12 @@ public class MenuTests
 		return (BannerView)f.GetValue(host.Get<Admob_Manager>());
 	}
 
+	static bool MinesOn(GameHost host)
+	{
+		FieldInfo f = typeof(Mine_Controller).GetField("mineControllerActive", BindingFlags.NonPublic | BindingFlags.Instance);
+		return (bool)f.GetValue(host.Get<Mine_Controller>());
+	}
+
 	[Fact]
 	public void ScreensMoveBetweenMainQuarryAndLabAndEscapeGoesBackThenQuits()
 	{
@@ -24,6 +30,7 @@ public class MenuTests
 			Assert.Equal(screen, ui.currentScreen);
 			Assert.Equal(x, Camera.main.transform.position.x);
 			Assert.Equal(x > 0, ui.quarryCanvas.enabled);
+			Assert.Equal(x > 0, MinesOn(host));
 			Assert.Equal(x < 0, ui.researchCanvas.enabled && host.Get<Research_Lab_Manager>().researchLabActive);
 		};
 		go("goLeftScreen", UI_Controller.currentGameScreen.Screen_Research, -20);
@@ -36,10 +43,13 @@ public class MenuTests
 		go("goResearchScreen", UI_Controller.currentGameScreen.Screen_Research, -20);
 		go("goMainScreen", UI_Controller.currentGameScreen.Screen_Main, 0);
 		go("goMineScreen", UI_Controller.currentGameScreen.Screen_Quarry, 20);
+		go("goMainScreen", UI_Controller.currentGameScreen.Screen_Main, 0);
+		go("goMineScreen", UI_Controller.currentGameScreen.Screen_Quarry, 20);
 
 		host.Key(KeyCode.Escape);
 		Assert.Equal(UI_Controller.currentGameScreen.Screen_Main, ui.currentScreen);
 		Assert.Equal(0f, Camera.main.transform.position.x);
+		Assert.False(MinesOn(host));
 		Assert.False(host.Ended);
 		host.Key(KeyCode.Escape);
 		Assert.True(host.Ended);

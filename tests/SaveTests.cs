@@ -136,7 +136,8 @@ public class SaveTests
 		Assert.Equal(0, host.Get<Game_Controller>().dirt);
 		Assert.Equal(1 + bonus, host.Get<Game_Controller>().getBaseDirt(), 9);
 		Assert.Equal(1f, host.Get<Pretige_Save>().currentPrestige.prestigeCount);
-		Assert.EndsWith(": 1", host.Text("Statistics.Prestige_Count"));
+		host.Click("Pretige_Save.startPrestige");
+		Assert.Equal(": 1", host.Text("Statistics.Prestige_Count"));
 		Assert.Equal(0, host.Exceptions);
 	}
 }

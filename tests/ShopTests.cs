@@ -301,6 +301,12 @@ public class ShopTests
 		Assert.Equal("6", host.Text("Statistics.Gnome_Blocks_Count"));
 		Assert.Equal(": 2%", host.Text("Statistics.overall_Percent"));
 		Assert.Equal(": 1", host.Text("Statistics.base_Dirt"));
+		// Switched off and on again, the labels keep their own prefix.
+		GameObject stats = host.Get<Statistics>().gameObject;
+		stats.SetActive(false);
+		stats.SetActive(true);
+		Play.Dig(host, 1);
+		Assert.Equal(": 3", host.Text("Statistics.blocks_Mined"));
 		Assert.Equal(0, host.Exceptions);
 	}
 
