@@ -573,7 +573,7 @@ public class Game_Controller : MonoBehaviour {
         // The announce object is created at the same place as the gnome pools and is moved into
         // position each time it is used.
         Vector3 pos = new Vector3(0, 5, 0);
-        currentAnnounceObj = (GameObject)Instantiate(announceObject, pos, Quaternion.identity);
+        currentAnnounceObj = Instantiate(announceObject, pos, Quaternion.identity);
     }
 
     // Percantage set for Digger Marketshare
@@ -3020,23 +3020,23 @@ public class Game_Controller : MonoBehaviour {
         // these same sizes.
         for (int i = 0; i < 15; i++)
         {
-            temp = (GameObject)Instantiate(gnomeObj1, pos, Quaternion.identity);
+            temp = Instantiate(gnomeObj1, pos, Quaternion.identity);
             gnomePool1.Add(temp);
         }
         for (int i = 0; i < 15; i++)
         {
-            temp = (GameObject)Instantiate(gnomeObj2, pos, Quaternion.identity);
+            temp = Instantiate(gnomeObj2, pos, Quaternion.identity);
             gnomePool2.Add(temp);
         }
         for (int i = 0; i < 15; i++)
         {
-            temp = (GameObject)Instantiate(gnomeObj3, pos, Quaternion.identity);
+            temp = Instantiate(gnomeObj3, pos, Quaternion.identity);
             gnomePool3.Add(temp);
         }
 
         for (int i = 0; i < 20; i++)
         {
-            temp = (GameObject)Instantiate(gnomeSuper, pos, Quaternion.identity);
+            temp = Instantiate(gnomeSuper, pos, Quaternion.identity);
             gnomePool4.Add(temp);
         }
     }
