@@ -2939,7 +2939,7 @@ public class Game_Controller : MonoBehaviour {
     private void deleteBlock()
     {
         // Get the block
-        Change_Block_Events al = currentGround[currentGroundProgress];
+        Change_Block_Events block = currentGround[currentGroundProgress];
 
         // Add one to blocks mined, update stat visual
         overallBlocks += 1; 
@@ -2947,10 +2947,10 @@ public class Game_Controller : MonoBehaviour {
         setOverallBlocks();
 
         // Hide the block from visuals
-        al.hideBlock();
+        block.hideBlock();
 
         // Move character
-        character.transform.position = new Vector3(al.transform.position.x + 0.12f, al.transform.position.y, 0);
+        character.transform.position = new Vector3(block.transform.position.x + 0.12f, block.transform.position.y, 0);
 
         // Move character to other side
         if (currentGroundProgress != 0 && currentGroundProgress % 14 == 0)
