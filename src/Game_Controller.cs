@@ -1795,7 +1795,7 @@ public class Game_Controller : MonoBehaviour {
     private double calculateOverNinety()
     {
         double holdingTotal = 0;
-        double num = 0;
+        double blockDirt = 0;
         double tempSpecial = 0;
         int remainder = autoDigAmount - maxBlocks;
         // This uses getForeman() for the chance, while getDiggerOffline uses foremanPercentage.
@@ -1817,8 +1817,8 @@ public class Game_Controller : MonoBehaviour {
                 }
                 else if (block >= 6)
                 {
-                    int tempNum = Random.Range(0, 2);
-                    if (tempNum == 0)
+                    int silverOrGnome = Random.Range(0, 2);
+                    if (silverOrGnome == 0)
                     {
                         block = 3;
                     }
@@ -1842,55 +1842,55 @@ public class Game_Controller : MonoBehaviour {
                     switch (block)
                     {
                         case 0:
-                            num = dirtModifierPlusBase;
+                            blockDirt = dirtModifierPlusBase;
                             break;
                         case 1:
-                            num = dirtModifierPlusBase * 2;
+                            blockDirt = dirtModifierPlusBase * 2;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 2:
-                            num = dirtModifierPlusBase * 4;
+                            blockDirt = dirtModifierPlusBase * 4;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 3:
-                            num = dirtModifierPlusBase * 6;
+                            blockDirt = dirtModifierPlusBase * 6;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 4:
-                            num = dirtModifierPlusBase * 11;
+                            blockDirt = dirtModifierPlusBase * 11;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 5:
                             addGnomes(1);
-                            num = dirtModifierPlusBase;
+                            blockDirt = dirtModifierPlusBase;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 6:
-                            num = dirtModifierPlusBase * 101;
+                            blockDirt = dirtModifierPlusBase * 101;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         default:
@@ -1899,49 +1899,49 @@ public class Game_Controller : MonoBehaviour {
                 }
                 else if (currentSpecialBoost == 1)
                 {
-                    num = dirtModifierPlusBase * 4;
+                    blockDirt = dirtModifierPlusBase * 4;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
                 // Mother lode
                 else if (currentSpecialBoost == 2)
                 {
-                    num = dirtModifierPlusBase * 6;
+                    blockDirt = dirtModifierPlusBase * 6;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
                 // Core orb
                 else if (currentSpecialBoost == 3)
                 {
-                    num = dirtModifierPlusBase * 11;
+                    blockDirt = dirtModifierPlusBase * 11;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
                 // God orb
                 else if (currentSpecialBoost == 4)
                 {
-                    num = dirtModifierPlusBase * 101;
+                    blockDirt = dirtModifierPlusBase * 101;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
             }
             else
             {
-                num = dirtModifierPlusBase;
+                blockDirt = dirtModifierPlusBase;
             }
-            holdingTotal += num;
+            holdingTotal += blockDirt;
         }
         return holdingTotal;
     }
@@ -2779,7 +2779,7 @@ public class Game_Controller : MonoBehaviour {
     private double getTappedDirtOverNinety()
     {
         double holdingTotal = 0;
-        double num = 0;
+        double blockDirt = 0;
         double tempSpecial = 0;
         int remainder = clickModifier - maxBlocks;
         // The extra tapped blocks use the same rolls as calculateOverNinety, including the 50/50
@@ -2802,8 +2802,8 @@ public class Game_Controller : MonoBehaviour {
                 }
                 else if (block >= 6)
                 {
-                    int tempNum = Random.Range(0, 2);
-                    if (tempNum == 0)
+                    int silverOrGnome = Random.Range(0, 2);
+                    if (silverOrGnome == 0)
                     {
                         block = 3;
                     }
@@ -2828,55 +2828,55 @@ public class Game_Controller : MonoBehaviour {
                     switch (block)
                     {
                         case 0:
-                            num = dirtModifierPlusBase;
+                            blockDirt = dirtModifierPlusBase;
                             break;
                         case 1:
-                            num = dirtModifierPlusBase * 2;
+                            blockDirt = dirtModifierPlusBase * 2;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 2:
-                            num = dirtModifierPlusBase * 4;
+                            blockDirt = dirtModifierPlusBase * 4;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 3:
-                            num = dirtModifierPlusBase * 6;
+                            blockDirt = dirtModifierPlusBase * 6;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 4:
-                            num = dirtModifierPlusBase * 11;
+                            blockDirt = dirtModifierPlusBase * 11;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 5:
                             addGnomes(1);
-                            num = dirtModifierPlusBase;
+                            blockDirt = dirtModifierPlusBase;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 6:
-                            num = dirtModifierPlusBase * 101;
+                            blockDirt = dirtModifierPlusBase * 101;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         default:
@@ -2885,49 +2885,49 @@ public class Game_Controller : MonoBehaviour {
                 }
                 else if (currentSpecialBoost == 1)
                 {
-                    num = dirtModifierPlusBase * 4;
+                    blockDirt = dirtModifierPlusBase * 4;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
                 // Mother lode
                 else if (currentSpecialBoost == 2)
                 {
-                    num = dirtModifierPlusBase * 6;
+                    blockDirt = dirtModifierPlusBase * 6;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
                 // Core orb
                 else if (currentSpecialBoost == 3)
                 {
-                    num = dirtModifierPlusBase * 11;
+                    blockDirt = dirtModifierPlusBase * 11;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
                 // God orb
                 else if (currentSpecialBoost == 4)
                 {
-                    num = dirtModifierPlusBase * 101;
+                    blockDirt = dirtModifierPlusBase * 101;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
             }
             else
             {
-                num = dirtModifierPlusBase;
+                blockDirt = dirtModifierPlusBase;
             }
-            holdingTotal += num;
+            holdingTotal += blockDirt;
         }
         return holdingTotal;
     }
