@@ -2613,8 +2613,7 @@ public class Game_Controller : MonoBehaviour {
                 }
 
                 // Do rest of blocks beyond 90
-                double tempNew = getTappedDirtOverNinety();
-                newDirtAmount += tempNew;
+                newDirtAmount += getTappedDirtOverNinety();
                 overallBlocks += (clickModifier - maxBlocks);
                 setOverallBlocks();
 
