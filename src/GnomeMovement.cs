@@ -47,8 +47,7 @@ public class GnomeMovement : MonoBehaviour {
         represents = c;
         // One roll per gnome block. With the foreman chance the roll is meant to pick an ore type,
         // otherwise plain dirt.
-        double t = currentGC.gnomeBlocks;
-        double dirtCalcMax = t;
+        double dirtCalcMax = currentGC.gnomeBlocks;
         double dirtCalcCurrentUI = 0;
 
         for (int i = 0; i < dirtCalcMax; i++)
