@@ -573,7 +573,7 @@ public class Game_Controller : MonoBehaviour {
         // The announce object is created at the same place as the gnome pools and is moved into
         // position each time it is used.
         Vector3 pos = new Vector3(0, 5, 0);
-        currentAnnounceObj = (GameObject)Instantiate(announceObject, pos, Quaternion.identity);
+        currentAnnounceObj = Instantiate(announceObject, pos, Quaternion.identity);
     }
 
     // Percantage set for Digger Marketshare
@@ -1795,7 +1795,7 @@ public class Game_Controller : MonoBehaviour {
     private double calculateOverNinety()
     {
         double holdingTotal = 0;
-        double num = 0;
+        double blockDirt = 0;
         double tempSpecial = 0;
         int remainder = autoDigAmount - maxBlocks;
         // This uses getForeman() for the chance, while getDiggerOffline uses foremanPercentage.
@@ -1817,8 +1817,8 @@ public class Game_Controller : MonoBehaviour {
                 }
                 else if (block >= 6)
                 {
-                    int tempNum = Random.Range(0, 2);
-                    if (tempNum == 0)
+                    int silverOrGnome = Random.Range(0, 2);
+                    if (silverOrGnome == 0)
                     {
                         block = 3;
                     }
@@ -1842,55 +1842,55 @@ public class Game_Controller : MonoBehaviour {
                     switch (block)
                     {
                         case 0:
-                            num = dirtModifierPlusBase;
+                            blockDirt = dirtModifierPlusBase;
                             break;
                         case 1:
-                            num = dirtModifierPlusBase * 2;
+                            blockDirt = dirtModifierPlusBase * 2;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 2:
-                            num = dirtModifierPlusBase * 4;
+                            blockDirt = dirtModifierPlusBase * 4;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 3:
-                            num = dirtModifierPlusBase * 6;
+                            blockDirt = dirtModifierPlusBase * 6;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 4:
-                            num = dirtModifierPlusBase * 11;
+                            blockDirt = dirtModifierPlusBase * 11;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 5:
                             addGnomes(1);
-                            num = dirtModifierPlusBase;
+                            blockDirt = dirtModifierPlusBase;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 6:
-                            num = dirtModifierPlusBase * 101;
+                            blockDirt = dirtModifierPlusBase * 101;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         default:
@@ -1899,49 +1899,49 @@ public class Game_Controller : MonoBehaviour {
                 }
                 else if (currentSpecialBoost == 1)
                 {
-                    num = dirtModifierPlusBase * 4;
+                    blockDirt = dirtModifierPlusBase * 4;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
                 // Mother lode
                 else if (currentSpecialBoost == 2)
                 {
-                    num = dirtModifierPlusBase * 6;
+                    blockDirt = dirtModifierPlusBase * 6;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
                 // Core orb
                 else if (currentSpecialBoost == 3)
                 {
-                    num = dirtModifierPlusBase * 11;
+                    blockDirt = dirtModifierPlusBase * 11;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
                 // God orb
                 else if (currentSpecialBoost == 4)
                 {
-                    num = dirtModifierPlusBase * 101;
+                    blockDirt = dirtModifierPlusBase * 101;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
             }
             else
             {
-                num = dirtModifierPlusBase;
+                blockDirt = dirtModifierPlusBase;
             }
-            holdingTotal += num;
+            holdingTotal += blockDirt;
         }
         return holdingTotal;
     }
@@ -2613,8 +2613,7 @@ public class Game_Controller : MonoBehaviour {
                 }
 
                 // Do rest of blocks beyond 90
-                double tempNew = getTappedDirtOverNinety();
-                newDirtAmount += tempNew;
+                newDirtAmount += getTappedDirtOverNinety();
                 overallBlocks += (clickModifier - maxBlocks);
                 setOverallBlocks();
 
@@ -2779,7 +2778,7 @@ public class Game_Controller : MonoBehaviour {
     private double getTappedDirtOverNinety()
     {
         double holdingTotal = 0;
-        double num = 0;
+        double blockDirt = 0;
         double tempSpecial = 0;
         int remainder = clickModifier - maxBlocks;
         // The extra tapped blocks use the same rolls as calculateOverNinety, including the 50/50
@@ -2802,8 +2801,8 @@ public class Game_Controller : MonoBehaviour {
                 }
                 else if (block >= 6)
                 {
-                    int tempNum = Random.Range(0, 2);
-                    if (tempNum == 0)
+                    int silverOrGnome = Random.Range(0, 2);
+                    if (silverOrGnome == 0)
                     {
                         block = 3;
                     }
@@ -2828,55 +2827,55 @@ public class Game_Controller : MonoBehaviour {
                     switch (block)
                     {
                         case 0:
-                            num = dirtModifierPlusBase;
+                            blockDirt = dirtModifierPlusBase;
                             break;
                         case 1:
-                            num = dirtModifierPlusBase * 2;
+                            blockDirt = dirtModifierPlusBase * 2;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 2:
-                            num = dirtModifierPlusBase * 4;
+                            blockDirt = dirtModifierPlusBase * 4;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 3:
-                            num = dirtModifierPlusBase * 6;
+                            blockDirt = dirtModifierPlusBase * 6;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 4:
-                            num = dirtModifierPlusBase * 11;
+                            blockDirt = dirtModifierPlusBase * 11;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 5:
                             addGnomes(1);
-                            num = dirtModifierPlusBase;
+                            blockDirt = dirtModifierPlusBase;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         case 6:
-                            num = dirtModifierPlusBase * 101;
+                            blockDirt = dirtModifierPlusBase * 101;
                             if (specialBoostActive)
                             {
-                                tempSpecial = num * 0.5f;
-                                num += tempSpecial;
+                                tempSpecial = blockDirt * 0.5f;
+                                blockDirt += tempSpecial;
                             }
                             break;
                         default:
@@ -2885,49 +2884,49 @@ public class Game_Controller : MonoBehaviour {
                 }
                 else if (currentSpecialBoost == 1)
                 {
-                    num = dirtModifierPlusBase * 4;
+                    blockDirt = dirtModifierPlusBase * 4;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
                 // Mother lode
                 else if (currentSpecialBoost == 2)
                 {
-                    num = dirtModifierPlusBase * 6;
+                    blockDirt = dirtModifierPlusBase * 6;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
                 // Core orb
                 else if (currentSpecialBoost == 3)
                 {
-                    num = dirtModifierPlusBase * 11;
+                    blockDirt = dirtModifierPlusBase * 11;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
                 // God orb
                 else if (currentSpecialBoost == 4)
                 {
-                    num = dirtModifierPlusBase * 101;
+                    blockDirt = dirtModifierPlusBase * 101;
                     if (specialBoostActive)
                     {
-                        tempSpecial = num * 0.5f;
-                        num += tempSpecial;
+                        tempSpecial = blockDirt * 0.5f;
+                        blockDirt += tempSpecial;
                     }
                 }
             }
             else
             {
-                num = dirtModifierPlusBase;
+                blockDirt = dirtModifierPlusBase;
             }
-            holdingTotal += num;
+            holdingTotal += blockDirt;
         }
         return holdingTotal;
     }
@@ -2939,7 +2938,7 @@ public class Game_Controller : MonoBehaviour {
     private void deleteBlock()
     {
         // Get the block
-        Change_Block_Events al = currentGround[currentGroundProgress];
+        Change_Block_Events block = currentGround[currentGroundProgress];
 
         // Add one to blocks mined, update stat visual
         overallBlocks += 1; 
@@ -2947,10 +2946,10 @@ public class Game_Controller : MonoBehaviour {
         setOverallBlocks();
 
         // Hide the block from visuals
-        al.hideBlock();
+        block.hideBlock();
 
         // Move character
-        character.transform.position = new Vector3(al.transform.position.x + 0.12f, al.transform.position.y, 0);
+        character.transform.position = new Vector3(block.transform.position.x + 0.12f, block.transform.position.y, 0);
 
         // Move character to other side
         if (currentGroundProgress != 0 && currentGroundProgress % 14 == 0)
@@ -3020,23 +3019,23 @@ public class Game_Controller : MonoBehaviour {
         // these same sizes.
         for (int i = 0; i < 15; i++)
         {
-            temp = (GameObject)Instantiate(gnomeObj1, pos, Quaternion.identity);
+            temp = Instantiate(gnomeObj1, pos, Quaternion.identity);
             gnomePool1.Add(temp);
         }
         for (int i = 0; i < 15; i++)
         {
-            temp = (GameObject)Instantiate(gnomeObj2, pos, Quaternion.identity);
+            temp = Instantiate(gnomeObj2, pos, Quaternion.identity);
             gnomePool2.Add(temp);
         }
         for (int i = 0; i < 15; i++)
         {
-            temp = (GameObject)Instantiate(gnomeObj3, pos, Quaternion.identity);
+            temp = Instantiate(gnomeObj3, pos, Quaternion.identity);
             gnomePool3.Add(temp);
         }
 
         for (int i = 0; i < 20; i++)
         {
-            temp = (GameObject)Instantiate(gnomeSuper, pos, Quaternion.identity);
+            temp = Instantiate(gnomeSuper, pos, Quaternion.identity);
             gnomePool4.Add(temp);
         }
     }
