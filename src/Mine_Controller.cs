@@ -1647,7 +1647,7 @@ public class Mine_Controller : MonoBehaviour {
 
             }
 
-            barPercentage = i / (float)dirtMineTime;
+            barPercentage = i / dirtMineTime;
 
             // The bar grows from 0 to 200 units wide at a fixed height of 20. On the last frame i
             // can overshoot the period slightly, so the width can end a little above 200 before
@@ -1994,7 +1994,7 @@ public class Mine_Controller : MonoBehaviour {
 
             }
 
-            barPercentage = i / (float)coalMineTime;
+            barPercentage = i / coalMineTime;
 
             coalBar.rectTransform.sizeDelta = new Vector2(200 * barPercentage, 20);
 
@@ -2336,7 +2336,7 @@ public class Mine_Controller : MonoBehaviour {
 
             }
 
-            barPercentage = i / (float)copperMineTime;
+            barPercentage = i / copperMineTime;
 
             copperBar.rectTransform.sizeDelta = new Vector2(200 * barPercentage, 20);
 
@@ -2678,7 +2678,7 @@ public class Mine_Controller : MonoBehaviour {
 
             }
 
-			barPercentage = i / (float)silverMineTime;
+			barPercentage = i / silverMineTime;
 
 			silverBar.rectTransform.sizeDelta = new Vector2(200 * barPercentage, 20);
 
@@ -3020,7 +3020,7 @@ public class Mine_Controller : MonoBehaviour {
 
             }
 
-            barPercentage = i / (float)goldMineTime;
+            barPercentage = i / goldMineTime;
 
 			goldBar.rectTransform.sizeDelta = new Vector2(200 * barPercentage, 20);
 
@@ -3334,7 +3334,7 @@ public class Mine_Controller : MonoBehaviour {
 
             }
 
-            barPercentage = i / (float)diamondMineTime;
+            barPercentage = i / diamondMineTime;
 
 			diamondBar.rectTransform.sizeDelta = new Vector2(200 * barPercentage, 20);
 
