@@ -135,11 +135,11 @@ public class Percentage_Upgrades : MonoBehaviour
         currentMC.setOverallPercentage(0.02f * overallPercentCount);
 
         //percentage gains are just twice the amount, since they're being shown on a scale of 0-100
-        currentS.setTapPercentageGains((int)(tapPercentCount * 2));
-        currentS.setDiggerPercentageGains((int)(diggerPercentCount * 2));
-        currentS.setQuarryPercentageGains((int)(quarryPercentCount * 2));
-        currentS.setOverallPercentageGains((int)(overallPercentCount * 2));
-        currentS.setRefineryPercentageGains((int)(refineryPercentCount * 2));
+        currentS.setTapPercentageGains(tapPercentCount * 2);
+        currentS.setDiggerPercentageGains(diggerPercentCount * 2);
+        currentS.setQuarryPercentageGains(quarryPercentCount * 2);
+        currentS.setOverallPercentageGains(overallPercentCount * 2);
+        currentS.setRefineryPercentageGains(refineryPercentCount * 2);
     }
 
     //this function is huge
