@@ -1381,7 +1381,7 @@ public class Mine_Controller : MonoBehaviour {
 
         //Calculate returns of the Dirt Mine per cost
 
-        double discount = 0;
+        double landModifier = 0;
 
         double temp = 0;
 
@@ -1427,9 +1427,9 @@ public class Mine_Controller : MonoBehaviour {
             // The land modifier is added on top of the base amount. The two percentages are then
             // each taken from that already-boosted total, so they compound with the land bonus
             // rather than with each other.
-            discount = temp * currentGC.landDirtModifier;
+            landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -1500,9 +1500,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            discount = temp * currentGC.landDirtModifier;
+            landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -1552,9 +1552,9 @@ public class Mine_Controller : MonoBehaviour {
 
             od = (tempSeconds * oPercentage);
 
-            discount = tempSeconds * currentGC.landDirtModifier;
+            landModifier = tempSeconds * currentGC.landDirtModifier;
 
-            tempSeconds += discount;
+            tempSeconds += landModifier;
 
             tempSeconds += qd;
 
@@ -1798,9 +1798,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -1875,9 +1875,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -1921,9 +1921,9 @@ public class Mine_Controller : MonoBehaviour {
 
             od = (tempSeconds * oPercentage);
 
-            discount = tempSeconds * currentGC.landDirtModifier;
+            landModifier = tempSeconds * currentGC.landDirtModifier;
 
-            tempSeconds += discount;
+            tempSeconds += landModifier;
 
             tempSeconds += qd;
 
@@ -2142,9 +2142,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -2216,9 +2216,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -2262,9 +2262,9 @@ public class Mine_Controller : MonoBehaviour {
 
             od = (tempSeconds * oPercentage);
 
-            discount = tempSeconds * currentGC.landDirtModifier;
+            landModifier = tempSeconds * currentGC.landDirtModifier;
 
-            tempSeconds += discount;
+            tempSeconds += landModifier;
 
             tempSeconds += qd;
 
@@ -2484,9 +2484,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -2558,9 +2558,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -2604,9 +2604,9 @@ public class Mine_Controller : MonoBehaviour {
 
             od = (tempSeconds * oPercentage);
 
-            discount = tempSeconds * currentGC.landDirtModifier;
+            landModifier = tempSeconds * currentGC.landDirtModifier;
 
-            tempSeconds += discount;
+            tempSeconds += landModifier;
 
             tempSeconds += qd;
 
@@ -2826,9 +2826,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -2900,9 +2900,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -2946,9 +2946,9 @@ public class Mine_Controller : MonoBehaviour {
 
             od = (tempSeconds * oPercentage);
 
-            discount = tempSeconds * currentGC.landDirtModifier;
+            landModifier = tempSeconds * currentGC.landDirtModifier;
 
-            tempSeconds += discount;
+            tempSeconds += landModifier;
 
             tempSeconds += qd;
 
@@ -3154,9 +3154,9 @@ public class Mine_Controller : MonoBehaviour {
             // In the level-0 branch the land modifier is applied to the raw slot sum, before the
             // time, ×90 and baseDirt factors. Because it is a plain product, the resulting value
             // matches applying it afterward.
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             temp *= diamondMineTime;
 
@@ -3225,9 +3225,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -3260,9 +3260,9 @@ public class Mine_Controller : MonoBehaviour {
 
             od = (tempSeconds * oPercentage);
 
-            discount = tempSeconds * currentGC.landDirtModifier;
+            landModifier = tempSeconds * currentGC.landDirtModifier;
 
-            tempSeconds += discount;
+            tempSeconds += landModifier;
 
             tempSeconds += qd;
 
