@@ -1535,34 +1535,34 @@ public class Mine_Controller : MonoBehaviour {
 
             // y now holds the value of the last slot, meaning the amount one more level adds to
             // the sum, so the tab text shows the gain per level rather than the total.
-            double tempSeconds = y;
+            double extraDirt = y;
 
-            tempSeconds *= dirtMineTime;
+            extraDirt *= dirtMineTime;
 
             if (allDiamondMines)
             {
 
-                tempSeconds *= 101;
+                extraDirt *= 101;
 
             }
 
-            tempSeconds *= baseDirt;
+            extraDirt *= baseDirt;
 
-            qd = (tempSeconds * qPercentage);
+            qd = (extraDirt * qPercentage);
 
-            od = (tempSeconds * oPercentage);
+            od = (extraDirt * oPercentage);
 
-            landModifier = tempSeconds * currentGC.landDirtModifier;
+            landModifier = extraDirt * currentGC.landDirtModifier;
 
-            tempSeconds += landModifier;
+            extraDirt += landModifier;
 
-            tempSeconds += qd;
+            extraDirt += qd;
 
-            tempSeconds += od;
+            extraDirt += od;
 
             // The dirt description repeats the land, quarry and overall bonuses so the "extra
             // dirt" figure uses the same scale as the main yield.
-            tabDirtMineDesc.text = "+" + getDirtValueToString((tempSeconds)) + " extra dirt per " + dirtMineTime + "s";
+            tabDirtMineDesc.text = "+" + getDirtValueToString((extraDirt)) + " extra dirt per " + dirtMineTime + "s";
 
             if (!dirtBarBorder.gameObject.activeSelf)
             {
@@ -1898,38 +1898,38 @@ public class Mine_Controller : MonoBehaviour {
 
             tabCoalMineLevel.text = "Lvl. " + coalUpgradeCount;
 
-            double tempSeconds = y;
+            double extraDirt = y;
 
-            tempSeconds *= coalMineTime;
+            extraDirt *= coalMineTime;
 
             if (allDiamondMines)
             {
 
-                tempSeconds *= 101;
+                extraDirt *= 101;
 
             }
             else
             {
 
-                tempSeconds *= 2;
+                extraDirt *= 2;
 
             }
 
-            tempSeconds *= baseDirt;
+            extraDirt *= baseDirt;
 
-            qd = (tempSeconds * qPercentage);
+            qd = (extraDirt * qPercentage);
 
-            od = (tempSeconds * oPercentage);
+            od = (extraDirt * oPercentage);
 
-            landModifier = tempSeconds * currentGC.landDirtModifier;
+            landModifier = extraDirt * currentGC.landDirtModifier;
 
-            tempSeconds += landModifier;
+            extraDirt += landModifier;
 
-            tempSeconds += qd;
+            extraDirt += qd;
 
-            tempSeconds += od;
+            extraDirt += od;
 
-            tabCoalMineDesc.text = "+" + getDirtValueToString(tempSeconds) + " extra dirt per " + coalMineTime + "s";
+            tabCoalMineDesc.text = "+" + getDirtValueToString(extraDirt) + " extra dirt per " + coalMineTime + "s";
 
             if (!coalBarBorder.gameObject.activeSelf)
             {
@@ -2239,38 +2239,38 @@ public class Mine_Controller : MonoBehaviour {
 
             tabCopperMineLevel.text = "Lvl. " + copperUpgradeCount;
 
-            double tempSeconds = y;
+            double extraDirt = y;
 
-            tempSeconds *= copperMineTime;
+            extraDirt *= copperMineTime;
 
             if (allDiamondMines)
             {
 
-                tempSeconds *= 101;
+                extraDirt *= 101;
 
             }
             else
             {
 
-                tempSeconds *= 4;
+                extraDirt *= 4;
 
             }
 
-            tempSeconds *= baseDirt;
+            extraDirt *= baseDirt;
 
-            qd = (tempSeconds * qPercentage);
+            qd = (extraDirt * qPercentage);
 
-            od = (tempSeconds * oPercentage);
+            od = (extraDirt * oPercentage);
 
-            landModifier = tempSeconds * currentGC.landDirtModifier;
+            landModifier = extraDirt * currentGC.landDirtModifier;
 
-            tempSeconds += landModifier;
+            extraDirt += landModifier;
 
-            tempSeconds += qd;
+            extraDirt += qd;
 
-            tempSeconds += od;
+            extraDirt += od;
 
-            tabCopperMineDesc.text = "+" + getDirtValueToString(tempSeconds) + " extra dirt per " + copperMineTime + "s";
+            tabCopperMineDesc.text = "+" + getDirtValueToString(extraDirt) + " extra dirt per " + copperMineTime + "s";
 
             if (!copperBarBorder.gameObject.activeSelf)
             {
@@ -2581,38 +2581,38 @@ public class Mine_Controller : MonoBehaviour {
 
             tabSilverMineLevel.text = "Lvl. " + silverUpgradeCount;
 
-            double tempSeconds = y;
+            double extraDirt = y;
 
-            tempSeconds *= silverMineTime;
+            extraDirt *= silverMineTime;
 
             if (allDiamondMines)
             {
 
-                tempSeconds *= 101;
+                extraDirt *= 101;
 
             }
             else
             {
 
-                tempSeconds *= 6;
+                extraDirt *= 6;
 
             }
 
-            tempSeconds *= baseDirt;
+            extraDirt *= baseDirt;
 
-            qd = (tempSeconds * qPercentage);
+            qd = (extraDirt * qPercentage);
 
-            od = (tempSeconds * oPercentage);
+            od = (extraDirt * oPercentage);
 
-            landModifier = tempSeconds * currentGC.landDirtModifier;
+            landModifier = extraDirt * currentGC.landDirtModifier;
 
-            tempSeconds += landModifier;
+            extraDirt += landModifier;
 
-            tempSeconds += qd;
+            extraDirt += qd;
 
-            tempSeconds += od;
+            extraDirt += od;
 
-            tabSilverMineDesc.text = "+" + getDirtValueToString(tempSeconds) + " extra dirt per " + silverMineTime + "s";
+            tabSilverMineDesc.text = "+" + getDirtValueToString(extraDirt) + " extra dirt per " + silverMineTime + "s";
 
             if (!silverBarBorder.gameObject.activeSelf)
             {
@@ -2923,38 +2923,38 @@ public class Mine_Controller : MonoBehaviour {
 
             tabGoldMineLevel.text = "Lvl. " + goldUpgradeCount;
 
-            double tempSeconds = y;
+            double extraDirt = y;
 
-            tempSeconds *= goldMineTime;
+            extraDirt *= goldMineTime;
 
             if (allDiamondMines)
             {
 
-                tempSeconds *= 101;
+                extraDirt *= 101;
 
             }
             else
             {
 
-                tempSeconds *= 11;
+                extraDirt *= 11;
 
             }
 
-            tempSeconds *= baseDirt;
+            extraDirt *= baseDirt;
 
-            qd = (tempSeconds * qPercentage);
+            qd = (extraDirt * qPercentage);
 
-            od = (tempSeconds * oPercentage);
+            od = (extraDirt * oPercentage);
 
-            landModifier = tempSeconds * currentGC.landDirtModifier;
+            landModifier = extraDirt * currentGC.landDirtModifier;
 
-            tempSeconds += landModifier;
+            extraDirt += landModifier;
 
-            tempSeconds += qd;
+            extraDirt += qd;
 
-            tempSeconds += od;
+            extraDirt += od;
 
-            tabGoldMineDesc.text = "+" + getDirtValueToString(tempSeconds) + " extra dirt per " + goldMineTime + "s";
+            tabGoldMineDesc.text = "+" + getDirtValueToString(extraDirt) + " extra dirt per " + goldMineTime + "s";
 
             if (!goldBarBorder.gameObject.activeSelf)
             {
@@ -3248,27 +3248,27 @@ public class Mine_Controller : MonoBehaviour {
 
             tabDiamondMineLevel.text = "Lvl. " + diamondUpgradeCount;
 
-            double tempSeconds = y;
+            double extraDirt = y;
 
-            tempSeconds *= diamondMineTime;
+            extraDirt *= diamondMineTime;
 
-            tempSeconds *= 90;
+            extraDirt *= 90;
 
-            tempSeconds *= baseDirt;
+            extraDirt *= baseDirt;
 
-            qd = (tempSeconds * qPercentage);
+            qd = (extraDirt * qPercentage);
 
-            od = (tempSeconds * oPercentage);
+            od = (extraDirt * oPercentage);
 
-            landModifier = tempSeconds * currentGC.landDirtModifier;
+            landModifier = extraDirt * currentGC.landDirtModifier;
 
-            tempSeconds += landModifier;
+            extraDirt += landModifier;
 
-            tempSeconds += qd;
+            extraDirt += qd;
 
-            tempSeconds += od;
+            extraDirt += od;
 
-            tabDiamondMineDesc.text = "+" + getDirtValueToString(tempSeconds) + " extra dirt per " + diamondMineTime + "s";
+            tabDiamondMineDesc.text = "+" + getDirtValueToString(extraDirt) + " extra dirt per " + diamondMineTime + "s";
 
             if (!diamondBarBorder.gameObject.activeSelf)
             {
