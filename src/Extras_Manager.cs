@@ -62,10 +62,6 @@ public class Extras_Manager : MonoBehaviour {
 		currentSM.setCompanyInputString(nameCompany);
 	}
 
-	/// <summary>
-	/// Values other than 1 count as off, so the default renderer is shown. Only the renderers
-	/// change here; the saved state and the button label stay as they are.
-	/// </summary>
 	public void activateExtras(){
 		getSkinsText.text = "Get Skins!";
 		extrasActive = true;
@@ -94,6 +90,10 @@ public class Extras_Manager : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Values other than 1 count as off, so the default renderer is shown. Only the renderers
+	/// change here; the saved state and the button label stay as they are.
+	/// </summary>
 	public void foremanOn(){
 		if (demonSkinActive == 1) {
 			defaultForeman.enabled = false;
