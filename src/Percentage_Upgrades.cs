@@ -76,7 +76,7 @@ public class Percentage_Upgrades : MonoBehaviour
     {
         // Every purchase path plays a sound through soundManager, so this setup method must run
         // before any upgrade button can be pressed.
-        soundManager = Camera.main.GetComponent(typeof(Sound)) as Sound;
+        soundManager = Camera.main.GetComponent<Sound>();
         //start up the prices first - it'll make our lives easier to get the thing set
         getTapPrice();
         getDiggerPrice();
