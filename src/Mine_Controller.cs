@@ -1381,7 +1381,7 @@ public class Mine_Controller : MonoBehaviour {
 
         //Calculate returns of the Dirt Mine per cost
 
-        double discount = 0;
+        double landModifier = 0;
 
         double temp = 0;
 
@@ -1427,9 +1427,9 @@ public class Mine_Controller : MonoBehaviour {
             // The land modifier is added on top of the base amount. The two percentages are then
             // each taken from that already-boosted total, so they compound with the land bonus
             // rather than with each other.
-            discount = temp * currentGC.landDirtModifier;
+            landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -1500,9 +1500,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            discount = temp * currentGC.landDirtModifier;
+            landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -1535,34 +1535,34 @@ public class Mine_Controller : MonoBehaviour {
 
             // y now holds the value of the last slot, meaning the amount one more level adds to
             // the sum, so the tab text shows the gain per level rather than the total.
-            double tempSeconds = y;
+            double extraDirt = y;
 
-            tempSeconds *= dirtMineTime;
+            extraDirt *= dirtMineTime;
 
             if (allDiamondMines)
             {
 
-                tempSeconds *= 101;
+                extraDirt *= 101;
 
             }
 
-            tempSeconds *= baseDirt;
+            extraDirt *= baseDirt;
 
-            qd = (tempSeconds * qPercentage);
+            qd = (extraDirt * qPercentage);
 
-            od = (tempSeconds * oPercentage);
+            od = (extraDirt * oPercentage);
 
-            discount = tempSeconds * currentGC.landDirtModifier;
+            landModifier = extraDirt * currentGC.landDirtModifier;
 
-            tempSeconds += discount;
+            extraDirt += landModifier;
 
-            tempSeconds += qd;
+            extraDirt += qd;
 
-            tempSeconds += od;
+            extraDirt += od;
 
             // The dirt description repeats the land, quarry and overall bonuses so the "extra
             // dirt" figure uses the same scale as the main yield.
-            tabDirtMineDesc.text = "+" + getDirtValueToString((tempSeconds)) + " extra dirt per " + dirtMineTime + "s";
+            tabDirtMineDesc.text = "+" + getDirtValueToString((extraDirt)) + " extra dirt per " + dirtMineTime + "s";
 
             if (!dirtBarBorder.gameObject.activeSelf)
             {
@@ -1647,7 +1647,7 @@ public class Mine_Controller : MonoBehaviour {
 
             }
 
-            barPercentage = i / (float)dirtMineTime;
+            barPercentage = i / dirtMineTime;
 
             // The bar grows from 0 to 200 units wide at a fixed height of 20. On the last frame i
             // can overshoot the period slightly, so the width can end a little above 200 before
@@ -1798,9 +1798,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -1875,9 +1875,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -1898,38 +1898,38 @@ public class Mine_Controller : MonoBehaviour {
 
             tabCoalMineLevel.text = "Lvl. " + coalUpgradeCount;
 
-            double tempSeconds = y;
+            double extraDirt = y;
 
-            tempSeconds *= coalMineTime;
+            extraDirt *= coalMineTime;
 
             if (allDiamondMines)
             {
 
-                tempSeconds *= 101;
+                extraDirt *= 101;
 
             }
             else
             {
 
-                tempSeconds *= 2;
+                extraDirt *= 2;
 
             }
 
-            tempSeconds *= baseDirt;
+            extraDirt *= baseDirt;
 
-            qd = (tempSeconds * qPercentage);
+            qd = (extraDirt * qPercentage);
 
-            od = (tempSeconds * oPercentage);
+            od = (extraDirt * oPercentage);
 
-            discount = tempSeconds * currentGC.landDirtModifier;
+            landModifier = extraDirt * currentGC.landDirtModifier;
 
-            tempSeconds += discount;
+            extraDirt += landModifier;
 
-            tempSeconds += qd;
+            extraDirt += qd;
 
-            tempSeconds += od;
+            extraDirt += od;
 
-            tabCoalMineDesc.text = "+" + getDirtValueToString(tempSeconds) + " extra dirt per " + coalMineTime + "s";
+            tabCoalMineDesc.text = "+" + getDirtValueToString(extraDirt) + " extra dirt per " + coalMineTime + "s";
 
             if (!coalBarBorder.gameObject.activeSelf)
             {
@@ -1994,7 +1994,7 @@ public class Mine_Controller : MonoBehaviour {
 
             }
 
-            barPercentage = i / (float)coalMineTime;
+            barPercentage = i / coalMineTime;
 
             coalBar.rectTransform.sizeDelta = new Vector2(200 * barPercentage, 20);
 
@@ -2142,9 +2142,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -2216,9 +2216,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -2239,38 +2239,38 @@ public class Mine_Controller : MonoBehaviour {
 
             tabCopperMineLevel.text = "Lvl. " + copperUpgradeCount;
 
-            double tempSeconds = y;
+            double extraDirt = y;
 
-            tempSeconds *= copperMineTime;
+            extraDirt *= copperMineTime;
 
             if (allDiamondMines)
             {
 
-                tempSeconds *= 101;
+                extraDirt *= 101;
 
             }
             else
             {
 
-                tempSeconds *= 4;
+                extraDirt *= 4;
 
             }
 
-            tempSeconds *= baseDirt;
+            extraDirt *= baseDirt;
 
-            qd = (tempSeconds * qPercentage);
+            qd = (extraDirt * qPercentage);
 
-            od = (tempSeconds * oPercentage);
+            od = (extraDirt * oPercentage);
 
-            discount = tempSeconds * currentGC.landDirtModifier;
+            landModifier = extraDirt * currentGC.landDirtModifier;
 
-            tempSeconds += discount;
+            extraDirt += landModifier;
 
-            tempSeconds += qd;
+            extraDirt += qd;
 
-            tempSeconds += od;
+            extraDirt += od;
 
-            tabCopperMineDesc.text = "+" + getDirtValueToString(tempSeconds) + " extra dirt per " + copperMineTime + "s";
+            tabCopperMineDesc.text = "+" + getDirtValueToString(extraDirt) + " extra dirt per " + copperMineTime + "s";
 
             if (!copperBarBorder.gameObject.activeSelf)
             {
@@ -2336,7 +2336,7 @@ public class Mine_Controller : MonoBehaviour {
 
             }
 
-            barPercentage = i / (float)copperMineTime;
+            barPercentage = i / copperMineTime;
 
             copperBar.rectTransform.sizeDelta = new Vector2(200 * barPercentage, 20);
 
@@ -2484,9 +2484,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -2558,9 +2558,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -2581,38 +2581,38 @@ public class Mine_Controller : MonoBehaviour {
 
             tabSilverMineLevel.text = "Lvl. " + silverUpgradeCount;
 
-            double tempSeconds = y;
+            double extraDirt = y;
 
-            tempSeconds *= silverMineTime;
+            extraDirt *= silverMineTime;
 
             if (allDiamondMines)
             {
 
-                tempSeconds *= 101;
+                extraDirt *= 101;
 
             }
             else
             {
 
-                tempSeconds *= 6;
+                extraDirt *= 6;
 
             }
 
-            tempSeconds *= baseDirt;
+            extraDirt *= baseDirt;
 
-            qd = (tempSeconds * qPercentage);
+            qd = (extraDirt * qPercentage);
 
-            od = (tempSeconds * oPercentage);
+            od = (extraDirt * oPercentage);
 
-            discount = tempSeconds * currentGC.landDirtModifier;
+            landModifier = extraDirt * currentGC.landDirtModifier;
 
-            tempSeconds += discount;
+            extraDirt += landModifier;
 
-            tempSeconds += qd;
+            extraDirt += qd;
 
-            tempSeconds += od;
+            extraDirt += od;
 
-            tabSilverMineDesc.text = "+" + getDirtValueToString(tempSeconds) + " extra dirt per " + silverMineTime + "s";
+            tabSilverMineDesc.text = "+" + getDirtValueToString(extraDirt) + " extra dirt per " + silverMineTime + "s";
 
             if (!silverBarBorder.gameObject.activeSelf)
             {
@@ -2678,7 +2678,7 @@ public class Mine_Controller : MonoBehaviour {
 
             }
 
-			barPercentage = i / (float)silverMineTime;
+			barPercentage = i / silverMineTime;
 
 			silverBar.rectTransform.sizeDelta = new Vector2(200 * barPercentage, 20);
 
@@ -2826,9 +2826,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -2900,9 +2900,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -2923,38 +2923,38 @@ public class Mine_Controller : MonoBehaviour {
 
             tabGoldMineLevel.text = "Lvl. " + goldUpgradeCount;
 
-            double tempSeconds = y;
+            double extraDirt = y;
 
-            tempSeconds *= goldMineTime;
+            extraDirt *= goldMineTime;
 
             if (allDiamondMines)
             {
 
-                tempSeconds *= 101;
+                extraDirt *= 101;
 
             }
             else
             {
 
-                tempSeconds *= 11;
+                extraDirt *= 11;
 
             }
 
-            tempSeconds *= baseDirt;
+            extraDirt *= baseDirt;
 
-            qd = (tempSeconds * qPercentage);
+            qd = (extraDirt * qPercentage);
 
-            od = (tempSeconds * oPercentage);
+            od = (extraDirt * oPercentage);
 
-            discount = tempSeconds * currentGC.landDirtModifier;
+            landModifier = extraDirt * currentGC.landDirtModifier;
 
-            tempSeconds += discount;
+            extraDirt += landModifier;
 
-            tempSeconds += qd;
+            extraDirt += qd;
 
-            tempSeconds += od;
+            extraDirt += od;
 
-            tabGoldMineDesc.text = "+" + getDirtValueToString(tempSeconds) + " extra dirt per " + goldMineTime + "s";
+            tabGoldMineDesc.text = "+" + getDirtValueToString(extraDirt) + " extra dirt per " + goldMineTime + "s";
 
             if (!goldBarBorder.gameObject.activeSelf)
             {
@@ -3020,7 +3020,7 @@ public class Mine_Controller : MonoBehaviour {
 
             }
 
-            barPercentage = i / (float)goldMineTime;
+            barPercentage = i / goldMineTime;
 
 			goldBar.rectTransform.sizeDelta = new Vector2(200 * barPercentage, 20);
 
@@ -3154,9 +3154,9 @@ public class Mine_Controller : MonoBehaviour {
             // In the level-0 branch the land modifier is applied to the raw slot sum, before the
             // time, ×90 and baseDirt factors. Because it is a plain product, the resulting value
             // matches applying it afterward.
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             temp *= diamondMineTime;
 
@@ -3225,9 +3225,9 @@ public class Mine_Controller : MonoBehaviour {
 
             temp *= baseDirt;
 
-            double discount = temp * currentGC.landDirtModifier;
+            double landModifier = temp * currentGC.landDirtModifier;
 
-            temp += discount;
+            temp += landModifier;
 
             double qd = (temp * qPercentage);
 
@@ -3248,27 +3248,27 @@ public class Mine_Controller : MonoBehaviour {
 
             tabDiamondMineLevel.text = "Lvl. " + diamondUpgradeCount;
 
-            double tempSeconds = y;
+            double extraDirt = y;
 
-            tempSeconds *= diamondMineTime;
+            extraDirt *= diamondMineTime;
 
-            tempSeconds *= 90;
+            extraDirt *= 90;
 
-            tempSeconds *= baseDirt;
+            extraDirt *= baseDirt;
 
-            qd = (tempSeconds * qPercentage);
+            qd = (extraDirt * qPercentage);
 
-            od = (tempSeconds * oPercentage);
+            od = (extraDirt * oPercentage);
 
-            discount = tempSeconds * currentGC.landDirtModifier;
+            landModifier = extraDirt * currentGC.landDirtModifier;
 
-            tempSeconds += discount;
+            extraDirt += landModifier;
 
-            tempSeconds += qd;
+            extraDirt += qd;
 
-            tempSeconds += od;
+            extraDirt += od;
 
-            tabDiamondMineDesc.text = "+" + getDirtValueToString(tempSeconds) + " extra dirt per " + diamondMineTime + "s";
+            tabDiamondMineDesc.text = "+" + getDirtValueToString(extraDirt) + " extra dirt per " + diamondMineTime + "s";
 
             if (!diamondBarBorder.gameObject.activeSelf)
             {
@@ -3334,7 +3334,7 @@ public class Mine_Controller : MonoBehaviour {
 
             }
 
-            barPercentage = i / (float)diamondMineTime;
+            barPercentage = i / diamondMineTime;
 
 			diamondBar.rectTransform.sizeDelta = new Vector2(200 * barPercentage, 20);
 
