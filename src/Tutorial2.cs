@@ -119,52 +119,52 @@ public class Tutorial2 : MonoBehaviour {
 	}
 	
 	void showTab(int tab) {
-		int childCount = 0;
+		int i = 0;
 		switch(tab) {
 			case 0:
-				for(childCount = 0; childCount < tab1Transform.childCount; childCount++) {
-					tab1Transform.GetChild(childCount).gameObject.SetActive(true);
+				for(i = 0; i < tab1Transform.childCount; i++) {
+					tab1Transform.GetChild(i).gameObject.SetActive(true);
 				}
 				break;
 			case 1:
-				for(childCount = 0; childCount < tab2Transform.childCount; childCount++) {
-					tab2Transform.GetChild(childCount).gameObject.SetActive(true);
+				for(i = 0; i < tab2Transform.childCount; i++) {
+					tab2Transform.GetChild(i).gameObject.SetActive(true);
 				}
 				break;
 			case 2:
-				for(childCount = 0; childCount < tab3Transform.childCount; childCount++) {
-					tab3Transform.GetChild(childCount).gameObject.SetActive(true);
+				for(i = 0; i < tab3Transform.childCount; i++) {
+					tab3Transform.GetChild(i).gameObject.SetActive(true);
 				}
 				break;
 			case 3:
-				for(childCount = 0; childCount < tab4Transform.childCount; childCount++) {
-					tab4Transform.GetChild(childCount).gameObject.SetActive(true);
+				for(i = 0; i < tab4Transform.childCount; i++) {
+					tab4Transform.GetChild(i).gameObject.SetActive(true);
 				}
 				break;
 		}
 	}
 	
 	void hideTab(int tab) {
-		int childCount = 0;
+		int i = 0;
 		switch(tab) {
 			case 0:
-				for(childCount = 0; childCount < tab1Transform.childCount; childCount++) {
-					tab1Transform.GetChild(childCount).gameObject.SetActive(false);
+				for(i = 0; i < tab1Transform.childCount; i++) {
+					tab1Transform.GetChild(i).gameObject.SetActive(false);
 				}
 				break;
 			case 1:
-				for(childCount = 0; childCount < tab2Transform.childCount; childCount++) {
-					tab2Transform.GetChild(childCount).gameObject.SetActive(false);
+				for(i = 0; i < tab2Transform.childCount; i++) {
+					tab2Transform.GetChild(i).gameObject.SetActive(false);
 				}
 				break;
 			case 2:
-				for(childCount = 0; childCount < tab3Transform.childCount; childCount++) {
-					tab3Transform.GetChild(childCount).gameObject.SetActive(false);
+				for(i = 0; i < tab3Transform.childCount; i++) {
+					tab3Transform.GetChild(i).gameObject.SetActive(false);
 				}
 				break;
 			case 3:
-				for(childCount = 0; childCount < tab4Transform.childCount; childCount++) {
-					tab4Transform.GetChild(childCount).gameObject.SetActive(false);
+				for(i = 0; i < tab4Transform.childCount; i++) {
+					tab4Transform.GetChild(i).gameObject.SetActive(false);
 				}
 				break;
 		}
