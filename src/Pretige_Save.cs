@@ -61,9 +61,8 @@ public class Pretige_Save : MonoBehaviour
     public void loadPrestigeDataMerge(double currentBlocks)
     {
         double offsetAmount = 100d;
-        double currentblocksMined = currentBlocks;
         double savedBlocksMined = currentPrestige.lastBlocksMined;
-        double blockDifference = (currentblocksMined - savedBlocksMined) / offsetAmount;
+        double blockDifference = (currentBlocks - savedBlocksMined) / offsetAmount;
         double prestigeOffset = blockDifference / offsetAmount;
         currentPrestige.extraBlocksPerMine += prestigeOffset;
         currentGC.setPrestigeAmount(currentPrestige.extraBlocksPerMine);
