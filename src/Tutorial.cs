@@ -54,9 +54,9 @@ public class Tutorial : MonoBehaviour
         // and tutorialSpawn1 to show or hide them. Tutorial 2 is a scene object that is toggled
         // active instead.
         soundManager = Camera.main.GetComponent<Sound>();
-        currentTut1 = Instantiate(tutorial1Animation, mainSpawn.position, Quaternion.identity) as GameObject;
-        currentTut3 = Instantiate(tutorial3Animation, mainSpawn.position, Quaternion.identity) as GameObject;
-        currentTut5 = Instantiate(tutorial5Animation, mainSpawn.position, Quaternion.identity) as GameObject;
+        currentTut1 = Instantiate(tutorial1Animation, mainSpawn.position, Quaternion.identity);
+        currentTut3 = Instantiate(tutorial3Animation, mainSpawn.position, Quaternion.identity);
+        currentTut5 = Instantiate(tutorial5Animation, mainSpawn.position, Quaternion.identity);
     }
 
     public void setSkipButton()

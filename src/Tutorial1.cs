@@ -260,7 +260,7 @@ public class Tutorial1 : MonoBehaviour {
 	/// same frame.
 	/// </summary>
 	void announce (string t, Vector3 pos, float wt) {
-		var tempAnnouncement = Instantiate(announceObject, pos, Quaternion.identity) as GameObject;
+		var tempAnnouncement = Instantiate(announceObject, pos, Quaternion.identity);
 		tempAnnouncement.GetComponent<Announcement>().startText(wt);
 		tempAnnouncement.GetComponent<TextMesh>().text = t;
 		tempAnnouncement.GetComponent<TextMesh>().color = Color.white;

@@ -112,7 +112,7 @@ public class Tutorial3 : MonoBehaviour {
 	}
 	
 	void announce (string t, Vector3 pos, float wt) {
-		var tempAnnouncement = Instantiate(announceObject, pos, Quaternion.identity) as GameObject;
+		var tempAnnouncement = Instantiate(announceObject, pos, Quaternion.identity);
 		tempAnnouncement.GetComponent<Announcement>().startText(wt);
 		tempAnnouncement.GetComponent<TextMesh>().text = t;
 		tempAnnouncement.GetComponent<TextMesh>().color = Color.white;

@@ -205,7 +205,7 @@ public class Tutorial5 : MonoBehaviour {
 	}
 	
 	void announce (string t, Vector3 pos, float wt) {
-		var tempAnnouncement = Instantiate(announceObject, pos, Quaternion.identity) as GameObject;
+		var tempAnnouncement = Instantiate(announceObject, pos, Quaternion.identity);
 		tempAnnouncement.GetComponent<Announcement>().startText(wt);
 		tempAnnouncement.GetComponent<TextMesh>().text = t;
 		// Green, unlike the white used for the single-dirt demos.
